@@ -1,0 +1,27 @@
+using System;
+using System.Web.Mvc;
+using System.Web.UI;
+using Rentetia.Portal.Core.Data;
+using Rentetia.Portal.Data;
+
+namespace Rentetia.Portal.Controllers
+{
+    [HandleError]
+    [OutputCache(Location = OutputCacheLocation.None)]
+    public class FinanceController : Controller
+    {
+
+        public FinanceController()
+        {
+        }
+
+        //
+        // GET: /Finance/Index
+
+        public ActionResult Index()
+        {
+
+           return View("Index");
+        }
+    }
+}

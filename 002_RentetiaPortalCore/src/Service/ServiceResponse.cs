@@ -1,0 +1,21 @@
+using System.Runtime.Serialization;
+
+namespace Rentetia.Portal.Core.Service
+{
+    /// <summary>
+    /// One reply shape for every service call; the caller checks IsSuccess before reading Payload.
+    /// </summary>
+    [DataContract]
+    public class ServiceResponse
+    {
+        public bool IsSuccess = false;
+        public object Payload = null;
+        /// <summary>
+        /// FriendlyErrorMessage is separate from ErrorMessage and ErrorStackTrace so that text fit
+        /// for users can be shown without the technical details.
+        /// </summary>
+        public string FriendlyErrorMessage = string.Empty;
+        public string ErrorMessage = string.Empty;
+        public string ErrorStackTrace = string.Empty;
+    }
+}

@@ -1,0 +1,13 @@
+using Rentetia.Portal.Web.ViewDataModel.Account;
+using Rentetia.Portal.Web.Views.Controls;
+using Rentetia.Portal.Web.Views.Helpers;
+
+namespace Rentetia.Portal.Web.Views.Account {
+    /// <summary>
+    /// Non-generic ViewPage, so the view's Model is untyped object.
+    /// </summary>
+    public class MySite : System.Web.Mvc.ViewPage {
+        public MySite() {
+        }
+    }
+}
