@@ -1,6 +1,5 @@
 using System.Web.Mvc;
 using System.Web.UI;
-using Rentetia.Portal.Core.Data;
 using Rentetia.Portal.Data;
 
 namespace Rentetia.Portal.Controllers

@@ -1,7 +1,6 @@
 using System;
 using System.Web.Mvc;
 using System.Web.UI;
-using Rentetia.Portal.Core.Data;
 using Rentetia.Portal.Data;
 
 namespace Rentetia.Portal.Controllers

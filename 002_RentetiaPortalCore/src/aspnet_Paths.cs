@@ -1,7 +1,7 @@
 namespace Rentetia.Portal.Core {
     using System;
     using System.CodeDom.Compiler;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Diagnostics.CodeAnalysis;
     using System.Linq.Expressions;
     using System.Runtime.Serialization;

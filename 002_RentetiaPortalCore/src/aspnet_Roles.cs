@@ -5,10 +5,10 @@ namespace Rentetia.Portal.Core
     /// <summary>
     /// No Metadata Documentation available.
     /// </summary>
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="Rentetia.Portal.Core", Name="aspnet_Roles")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="Rentetia.Portal.Core", Name="aspnet_Roles")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    public class aspnet_Roles : global::System.Data.Objects.DataClasses.EntityObject
+    public class aspnet_Roles : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
         
@@ -32,7 +32,7 @@ namespace Rentetia.Portal.Core
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Entity.Design.EntityClassGenerator", "4.0.0.0")]
         public global::System.Guid RoleId
@@ -48,7 +48,7 @@ namespace Rentetia.Portal.Core
                 // the object is attached, because the object context rejects key changes on
                 // tracked entities.
                 this.ReportPropertyChanging("RoleId");
-                this._RoleId = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                this._RoleId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("RoleId");
             }
         }
@@ -58,7 +58,7 @@ namespace Rentetia.Portal.Core
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Entity.Design.EntityClassGenerator", "4.0.0.0")]
         public global::System.String RoleName
@@ -72,7 +72,7 @@ namespace Rentetia.Portal.Core
                 this.ReportPropertyChanging("RoleName");
                 // Passing false makes SetValidValue reject null, to match IsNullable=false. A null
                 // role name throws here instead of failing later at save time.
-                this._RoleName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                this._RoleName = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 this.ReportPropertyChanged("RoleName");
             }
         }
@@ -82,7 +82,7 @@ namespace Rentetia.Portal.Core
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Entity.Design.EntityClassGenerator", "4.0.0.0")]
         public global::System.String LoweredRoleName
@@ -96,7 +96,7 @@ namespace Rentetia.Portal.Core
                 this.ReportPropertyChanging("LoweredRoleName");
                 // Nothing in this class derives this value from RoleName, so callers must keep the
                 // two in step. For example, RoleName "Editors" pairs with "editors".
-                this._LoweredRoleName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                this._LoweredRoleName = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 this.ReportPropertyChanged("LoweredRoleName");
             }
         }
@@ -106,7 +106,7 @@ namespace Rentetia.Portal.Core
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute()]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Entity.Design.EntityClassGenerator", "4.0.0.0")]
         public global::System.String Description
@@ -120,7 +120,7 @@ namespace Rentetia.Portal.Core
                 this.ReportPropertyChanging("Description");
                 // Passing true allows null, so Description may stay unset. The factory method
                 // never assigns it.
-                this._Description = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                this._Description = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 this.ReportPropertyChanged("Description");
             }
         }
@@ -133,7 +133,7 @@ namespace Rentetia.Portal.Core
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Rentetia.Portal.Core", "FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Rentetia.Portal.Core", "FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications")]
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
@@ -145,11 +145,11 @@ namespace Rentetia.Portal.Core
                 // The association name must match the one in the conceptual model exactly, or the
                 // lookup fails at run time. Value is null when no application is loaded or
                 // attached.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications").Value;
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications").Value;
             }
             set
             {
-                ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications").Value = value;
+                ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications").Value = value;
             }
         }
         /// <summary>
@@ -158,11 +158,11 @@ namespace Rentetia.Portal.Core
         [global::System.ComponentModel.Browsable(false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Entity.Design.EntityClassGenerator", "4.0.0.0")]
-        public global::System.Data.Objects.DataClasses.EntityReference<aspnet_Applications> aspnet_ApplicationsReference
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityReference<aspnet_Applications> aspnet_ApplicationsReference
         {
             get
             {
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications");
             }
             set
             {
@@ -171,26 +171,26 @@ namespace Rentetia.Portal.Core
                 // attached in its place.
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedReference<aspnet_Applications>("Rentetia.Portal.Core.FK__aspnet_Ro__Appli__5FB337D6", "aspnet_Applications", value);
                 }
             }
         }
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Rentetia.Portal.Core", "aspnet_UsersInRoles", "aspnet_Users")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("Rentetia.Portal.Core", "aspnet_UsersInRoles", "aspnet_Users")]
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Entity.Design.EntityClassGenerator", "4.0.0.0")]
-        public global::System.Data.Objects.DataClasses.EntityCollection<aspnet_Users> aspnet_Users
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<aspnet_Users> aspnet_Users
         {
             get
             {
                 // This is excluded from XML and SOAP serialization but kept for DataContract.
                 // IsReference=true on the class lets the cycle of roles and users serialize
                 // without repeating objects.
-                return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<aspnet_Users>("Rentetia.Portal.Core.aspnet_UsersInRoles", "aspnet_Users");
+                return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<aspnet_Users>("Rentetia.Portal.Core.aspnet_UsersInRoles", "aspnet_Users");
             }
             // Null is ignored here as well. A non-null collection is attached to this role, which
             // lets DataContract deserialization restore the members of the role.
@@ -198,7 +198,7 @@ namespace Rentetia.Portal.Core
             {
                 if ((value != null))
                 {
-                    ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<aspnet_Users>("Rentetia.Portal.Core.aspnet_UsersInRoles", "aspnet_Users", value);
+                    ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<aspnet_Users>("Rentetia.Portal.Core.aspnet_UsersInRoles", "aspnet_Users", value);
                 }
             }
         }

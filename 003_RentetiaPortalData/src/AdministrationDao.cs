@@ -2,7 +2,7 @@ namespace Rentetia.Portal.Data
 {
     using System;
     using System.Collections.Generic;
-    using System.Data.Objects;
+    using System.Data.Entity.Core.Objects;
     using System.Linq;
     using Rentetia.Portal.Core.DataInterfaces;
     using Core;

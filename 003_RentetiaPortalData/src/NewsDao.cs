@@ -107,7 +107,7 @@ namespace Rentetia.Portal.Data
 
             // Output parameter filled by SearchNewsFeed with the total match count across all
             // pages, not just the page returned.
-            var totalRecordsParameter = new System.Data.Objects.ObjectParameter("totalRecords", typeof(int));
+            var totalRecordsParameter = new System.Data.Entity.Core.Objects.ObjectParameter("totalRecords", typeof(int));
 
             // ToList runs the procedure to completion, so the output parameter holds its value
             // before it is read further down.
@@ -178,10 +178,10 @@ namespace Rentetia.Portal.Data
                 // database.
                 switch (sortBy)
                 {
-                    case NewsSortBy.Date:
+                    case NewsSortBy.dateUpdated:
                         query = query.OrderByDescending(q => q.DateUpdated);
                         break;
-                    case NewsSortBy.Weighting:
+                    case NewsSortBy.weight:
                         query = query.OrderByDescending(q => q.Weighting).ThenByDescending(q => q.DateUpdated);
                         break;
                 }

@@ -5,13 +5,13 @@
 #region Using Declaraction
 using System.Configuration;
 using System.Data.Entity;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using System.Reflection;
 using System.Transactions;
 using Rentetia.Portal.Core;
 #endregion
-namespace Rentetia.Portal.Data.SqlServer
+namespace Rentetia.Portal.Data
 {
 	public class BaseDao
 	{

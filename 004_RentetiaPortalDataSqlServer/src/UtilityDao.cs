@@ -10,7 +10,7 @@ using System.Linq;
 using Rentetia.Portal.Core;
 using Rentetia.Portal.Core.DataInterfaces;
 #endregion
-namespace Rentetia.Portal.Data.SqlServer
+namespace Rentetia.Portal.Data
 {
 	public class UtilityDao : BaseDao, IUtilityDao
 	{

@@ -5,7 +5,7 @@ using Rentetia.Portal.Core;
 using Rentetia.Portal.Core.DataInterfaces;
 using System.Transactions;
 
-namespace Rentetia.Portal.Data.SqlServer
+namespace Rentetia.Portal.Data
 {
     public class WidgetDao : BaseDao, IWidgetDao
     {
@@ -374,10 +374,10 @@ namespace Rentetia.Portal.Data.SqlServer
         /// Creates a new page.
         /// </summary>
         /// <param name="page">Page that's to be created.</param>
-        /// <returns>An empty id.</returns>
+        /// <returns>Newly created page's id.</returns>
         public Guid CreatePage(ui_Page page)
         {
-            return new Guid();
+            return CreatePage(page.Title, page.UserId, page.VersionNo, page.LayoutType, page.UserCreated);
         }
 
         /// <summary>

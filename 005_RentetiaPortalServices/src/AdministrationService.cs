@@ -46,7 +46,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string SaveRole(string roleId, string roleName, string description)
@@ -72,7 +72,7 @@ namespace Rentetia.Portal.Services
             {
                 response = Utility.GetErrorResponse(x);
             }
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string DeleteRole(string roleId)
@@ -91,7 +91,7 @@ namespace Rentetia.Portal.Services
             {
                 response = Utility.GetErrorResponse(x);
             }
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string GetUsers(string partialUserName)
@@ -110,7 +110,7 @@ namespace Rentetia.Portal.Services
             {
                 response = Utility.GetErrorResponse(x);
             }
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string GetUsersWithRoles(string partialUserName)
@@ -129,7 +129,7 @@ namespace Rentetia.Portal.Services
             {
                 response = Utility.GetErrorResponse(x);
             }
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string DeleteUser(string userId)
@@ -148,7 +148,7 @@ namespace Rentetia.Portal.Services
             {
                 response = Utility.GetErrorResponse(x);
             }
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string AddUserToRole(string userId, string roleId)
@@ -167,7 +167,7 @@ namespace Rentetia.Portal.Services
             {
                 response = Utility.GetErrorResponse(x);
             }
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string DeleteUserFromRole(string userId, string roleId)
@@ -186,7 +186,7 @@ namespace Rentetia.Portal.Services
             {
                 response = Utility.GetErrorResponse(x);
             }
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
 
         public string GetTransactions(string accountId)
@@ -71,7 +71,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
 
         public string GetTransactionsByDate(string accountId, DateTime startDate, DateTime endDate)
@@ -96,7 +96,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
 
         #endregion

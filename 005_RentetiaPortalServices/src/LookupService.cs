@@ -10,7 +10,6 @@ using Rentetia.Portal.Core;
 using Rentetia.Portal.Core.DataInterfaces;
 using Rentetia.Portal.Core.DTO;
 using Rentetia.Portal.Data;
-using Rentetia.Portal.Services.BindingExtensions;
 
 namespace Rentetia.Portal.Services
 {
@@ -48,7 +47,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(ex);
             }
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string GetStates(string countryId)
         {
@@ -71,7 +70,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(ex);
             }
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string GetUsers()
         {
@@ -94,7 +93,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(ex);
             }
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
 
         #endregion

@@ -102,7 +102,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string GetUserDetails(string userGuidAsString)
@@ -164,7 +164,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string SaveAvatarFromLayout(string userGuid, string layout)
@@ -192,7 +192,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         private string CreateEmail(string firstName, string lastName, string username, string activationGuid, string userId, string password)
@@ -291,7 +291,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public string SaveUserDetails(User user)
@@ -325,7 +325,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
     }
 }

@@ -40,7 +40,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response); 
+            return JsonConvert.SerializeObject(response); 
         }
 
         public String GetNewsSection()
@@ -60,7 +60,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public void HitUpdate(string id)
@@ -124,7 +124,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
 
         public String GetNewsHeadlines(int sourceId, HeadlinesType type, NewsSortBy sortBy)
@@ -138,17 +138,17 @@ namespace Rentetia.Portal.Services
             {
                 switch (type)
                 {
-                    case HeadlinesType.Today:   
+                    case HeadlinesType.todaysHeadlines:   
                         startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-1).Year, DateTime.Now.ToUniversalTime().AddDays(-1).Month, DateTime.Now.ToUniversalTime().AddDays(-1).Day, 23, 59, 59);
                         endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59).ToUniversalTime();
                         break;
 
-                    case HeadlinesType.Yesterday:
+                    case HeadlinesType.topIn24Hours:
                         startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-1).Year, DateTime.Now.ToUniversalTime().AddDays(-1).Month, DateTime.Now.ToUniversalTime().AddDays(-1).Day, 23, 59, 59);
                         endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59).ToUniversalTime();
                         break;
 
-                    case HeadlinesType.LastWeek:
+                    case HeadlinesType.topInWeek:
                         startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays((int)DateTime.Now.ToUniversalTime().DayOfWeek * -2).Year, DateTime.Now.ToUniversalTime().AddDays((int)DateTime.Now.ToUniversalTime().DayOfWeek * -2).Month, DateTime.Now.ToUniversalTime().AddDays((int)DateTime.Now.ToUniversalTime().DayOfWeek * -2).Day, 23, 59, 59);
                         endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59);
                         break;
@@ -171,7 +171,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(x);
             }
 
-            return JavaScriptConvert.SerializeObject(response);
+            return JsonConvert.SerializeObject(response);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string CreateWidget(string name, string url, string desc, int version, string author, bool isDefault,
             string body, string defaultState, string icon, int orderNo, string userCreated)
@@ -63,7 +63,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(ex);
             }
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string SelectWidget(Guid? id, string name)
         {
@@ -84,7 +84,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(ex);
             }
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string SelectPages(string username)
         {
@@ -113,7 +113,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(ex);
             }
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string SelectWidgets(string pageId)
         {
@@ -142,7 +142,7 @@ namespace Rentetia.Portal.Services
                 response = Utility.GetErrorResponse(ex);
             }
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
 
         public string SelectPage(string title, string username)
@@ -166,7 +166,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string CreatePage(string title, string username, int layoutType)
         {
@@ -189,7 +189,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         public string DeletePage(string pageId)
         {
@@ -210,7 +210,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
 
         public string EditPage(string pageId, string title, string username,string layoutId)
@@ -231,7 +231,7 @@ namespace Rentetia.Portal.Services
             }
 
 
-            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(response);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(response);
         }
         #endregion
     }

@@ -1,6 +1,3 @@
-using Rentetia.Portal.Web.ViewDataModel.Account;
-using Rentetia.Portal.Web.Views.Controls;
-using Rentetia.Portal.Web.Views.Helpers;
 
 namespace Rentetia.Portal.Web.Views.Account {
     /// <summary>

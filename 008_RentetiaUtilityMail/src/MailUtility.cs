@@ -92,21 +92,21 @@ namespace Rentetia.Utility.Mail
 							client.EnableSsl = useSSL;
 
 							client.Send(message);
-							_utility.UpdateEmailStatus(email.ID, EmailStatus.SENT, string.Empty);
+							_utility.UpdateEmailStatus(email.ID, EmailStatus.Sent, string.Empty);
 						}
 						catch (SmtpException smtpException)
 						{
-							EmailStatus status = EmailStatus.SENT;
+							EmailStatus status = EmailStatus.Sent;
 
 							switch (smtpException.StatusCode)
 							{
 								case SmtpStatusCode.InsufficientStorage:
-									// A first storage failure is recorded as CONNECTION; if the
-									// message was already CONNECTION, it moves to MAXIMUM.
-									status = (email.system_EmailStatus.ID != EmailStatus.CONNECTION.ToString()) ? EmailStatus.CONNECTION : EmailStatus.MAXIMUM;
+									// A first storage failure is recorded as FailedCanRetry; if the
+									// message was already FailedCanRetry, it moves to RetryFailed.
+									status = (email.system_EmailStatus.ID != EmailStatus.FailedCanRetry.ToString()) ? EmailStatus.FailedCanRetry : EmailStatus.RetryFailed;
 									break;
 								default:
-									status = EmailStatus.UNKNOWN;
+									status = EmailStatus.Fail;
 									break;
 							}
 
@@ -114,12 +114,12 @@ namespace Rentetia.Utility.Mail
 						}
 						catch (Exception exception)
 						{
-							_utility.UpdateEmailStatus(email.ID, EmailStatus.UNKNOWN, exception.ToString());
+							_utility.UpdateEmailStatus(email.ID, EmailStatus.Fail, exception.ToString());
 						}
 					}
 					else
 					{
-						_utility.UpdateEmailStatus(email.ID, EmailStatus.UNKNOWN, "There were no To, CC or BCC addresses.");
+						_utility.UpdateEmailStatus(email.ID, EmailStatus.Fail, "There were no To, CC or BCC addresses.");
 					}
 				}
 			}

@@ -36,7 +36,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.CoreTests
 			var personalInfo = _securityDao.GetPersonalInfo(user == null ? new System.Guid() : new System.Guid(user.ProviderUserKey.ToString()));
 
 			//load avatar in byte array
-			var objBmp = new System.Drawing.Bitmap(@"..\..\images\Jane.jpg");
+			var objBmp = new System.Drawing.Bitmap(System.IO.Path.Combine("..", "..", "images", "Jane.jpg"));
 			
 			// The bitmap is re-encoded as JPEG, so the stored bytes are the re-encoded image, not
 			// the file's own bytes.

@@ -30,7 +30,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.DataTests
 			
 			// Nothing is asserted, so this passes whenever the search call returns without
 			// throwing.
-			var resultSet = _dao.SearchNewsFeeds(null, 1, 10, null, 1, dateFrom, dateTo, NewsSortBy.MostPopular, out pageCount);
+			var resultSet = _dao.SearchNewsFeeds(null, 1, 10, null, 1, dateFrom, dateTo, NewsSortBy.weight, out pageCount);
 
 		}
 

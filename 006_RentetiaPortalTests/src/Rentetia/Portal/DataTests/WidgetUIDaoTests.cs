@@ -114,7 +114,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.DataTests
 		}
 
 		/// <summary>
-		/// ID and UserId are fresh Guids on each call, but Title is always "test page", which the
+		/// ID is a fresh Guid on each call and UserId is the test user jane's, but Title is always "test page", which the
 		/// title lookups below rely on.
 		/// </summary>
 		private ui_Page CreatePage()
@@ -122,7 +122,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.DataTests
 			ui_Page page = new ui_Page();
 			page.ID = Guid.NewGuid();
 			page.VersionNo = 1;
-			page.UserId = Guid.NewGuid();
+			page.UserId = (Guid)System.Web.Security.Membership.GetUser("jane").ProviderUserKey;
 			page.Title = "test page";
 			page.UserCreated = "jane doe";
 			return page;
@@ -152,9 +152,9 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.DataTests
 				id = _dao.CreatePage(page);
 				// Reloads by title, so a leftover "test page" row from an earlier run may be
 				// returned instead of this one.
-				page = _dao.SelectPage(page.Title, "");
+				page = _dao.SelectPage(page.Title, "jane");
 				_dao.UpdatePage(page);
-				page = _dao.SelectPage(page.Title, "");
+				page = _dao.SelectPage(page.Title, "jane");
 			}
 			finally
 			{
@@ -192,7 +192,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.DataTests
 		{
 			var page = CreatePage();
 			var id = _dao.CreatePage(page);
-			return _dao.SelectPage(page.Title, "");
+			return _dao.SelectPage(page.Title, "jane");
 		}
 
 		[Test]
