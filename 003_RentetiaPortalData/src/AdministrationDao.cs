@@ -139,7 +139,7 @@ namespace Rentetia.Portal.Data
         {
             RenewContext();
 
-            aspnet_Users user = Context.aspnet_Users.Include("aspnet_UsersInRoles").FirstOrDefault(u => u.UserId == userId);
+            aspnet_Users user = Context.aspnet_Users.Include("aspnet_Roles").FirstOrDefault(u => u.UserId == userId);
             
             if (user != null)
             {
@@ -172,12 +172,11 @@ namespace Rentetia.Portal.Data
         {
             RenewContext();
             
-            aspnet_Users user = Context.aspnet_Users.Include("aspnet_UsersInRoles").FirstOrDefault(u => u.UserId == userId);
+            aspnet_Users user = Context.aspnet_Users.Include("aspnet_Roles").FirstOrDefault(u => u.UserId == userId);
             
             if (user != null)
             {
-                // The role check reads user.aspnet_Roles although only aspnet_UsersInRoles was
-                // included, so it depends on that navigation being loaded when accessed.
+                // The user's roles were included, so the check reads them without another query.
                 aspnet_Roles role = user.aspnet_Roles.FirstOrDefault(ur => ur.RoleId == roleId);
 
                 // Adding a role the user already has does nothing, so repeated calls are harmless;

@@ -267,7 +267,10 @@ namespace Rentetia.Portal.Data
                 Environment.NewLine);
 
             this.RenewContext();
-            DbCommand command = Context.Connection.CreateCommand();
+            // The DELETE text is store SQL, so it runs on the store connection under the context's.
+            DbConnection connection = ((System.Data.Entity.Core.EntityClient.EntityConnection)Context.Connection).StoreConnection;
+            if (connection.State != ConnectionState.Open) connection.Open();
+            DbCommand command = connection.CreateCommand();
             command.CommandText = sqlString;
             command.CommandType = CommandType.Text;
             DbParameter cutoffParameter = command.CreateParameter();

@@ -160,7 +160,6 @@ namespace Rentetia.Portal.Data
 					};
 					Context.AddTosystem_LogCategory(logCategory);
 					Context.SaveChanges();
-					RenewContext();
 				}
 				
 				// Cast outside the query so the lookup compares a plain int with the severity ID.

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Rentetia.Portal.Web.MvcApplication" Language="C#" %>
