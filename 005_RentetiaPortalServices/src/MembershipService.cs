@@ -179,7 +179,8 @@ namespace Rentetia.Portal.Services
 
                 layout = layout.Substring(layout.IndexOf("/images", StringComparison.CurrentCultureIgnoreCase), layout.Length - layout.IndexOf("/images", StringComparison.CurrentCultureIgnoreCase));
 
-                layout = HostingEnvironment.MapPath(layout);
+                // Mono runs WCF operations without an HttpContext, which HostingEnvironment.MapPath needs.
+                layout = System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, layout.TrimStart('/'));
 
                 var layoutImage = System.IO.File.ReadAllBytes(layout);
 

@@ -14,6 +14,7 @@ namespace Rentetia.Portal.Web
         {
             routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
             routes.IgnoreRoute("{resource}.svc/{*pathInfo}");
+            routes.IgnoreRoute("Handlers/{*pathInfo}");
 
             routes.MapRoute(
                 "Default",

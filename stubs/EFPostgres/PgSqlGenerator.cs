@@ -103,7 +103,9 @@ namespace EFPostgres
             if (returning == null)
                 return string.Empty;
             var row = (DbNewInstanceExpression)returning;
-            return " RETURNING " + string.Join(", ", row.Arguments.Select(a => Q(((DbPropertyExpression)a).Property.Name)));
+            // EF reads the values back by the model's column names, case and all.
+            return " RETURNING " + string.Join(", ", row.Arguments.Select(a => ((DbPropertyExpression)a).Property.Name)
+                                                              .Select(n => Q(n) + " AS \"" + n + "\""));
         }
 
         #region Relations

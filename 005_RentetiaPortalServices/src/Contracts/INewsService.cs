@@ -19,7 +19,8 @@ namespace Rentetia.Portal.Services
         [WebGet(ResponseFormat = WebMessageFormat.Json)]
         string GetNewsSection();
 
-        [OperationContract]
+        // One-way: Mono's WCF fails writing an empty reply, and the server dies on the next fault.
+        [OperationContract(IsOneWay = true)]
         [WebGet(ResponseFormat = WebMessageFormat.Json)]
         void HitUpdate(string id);
 
