@@ -109,13 +109,13 @@ namespace Rentetia.Utility.NewsService
                             // The account the service runs under is stored as the editor.
                             feed.UserUpdated = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 
+                            // A stored feed already has its source, loaded in another context.
                             if (isNew)
                             {
                                 feed.UserCreated = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
+                                feed.NewsSource = source;
                             }
 
-                            feed.NewsSource = source;
-                            
                             ndao.SaveFeed(feed, section);
                         }
                     }
