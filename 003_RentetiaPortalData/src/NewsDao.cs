@@ -262,8 +262,8 @@ namespace Rentetia.Portal.Data
             dt = dt.ToUniversalTime();
 
             string sqlString = sql;
-            // Both deletes run as one batch sharing the single cutoff parameter.
-            sqlString += String.Format("{0}DELETE FROM NewsFeed WHERE DateUpdated < @cutoff AND DoNotDelete = 0", 
+            // Both deletes run as one batch, parted by a semicolon, sharing the single cutoff parameter.
+            sqlString += String.Format(";{0}DELETE FROM NewsFeed WHERE DateUpdated < @cutoff AND DoNotDelete = 0", 
                 Environment.NewLine);
 
             this.RenewContext();

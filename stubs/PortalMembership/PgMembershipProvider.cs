@@ -111,7 +111,8 @@ namespace PortalMembership
                                         (username ?? string.Empty).ToLowerInvariant(), password, DateTime.Now).ExecuteNonQuery() == 1;
                 if (!ok)
                     _store.Command(connection, "UPDATE aspnet_Membership m SET FailedPasswordAttemptCount = FailedPasswordAttemptCount + 1, " +
-                                               "IsLockedOut = FailedPasswordAttemptCount + 1 >= @p1, LastLockoutDate = @p2 " + match,
+                                               "IsLockedOut = FailedPasswordAttemptCount + 1 >= @p1, " +
+                                               "LastLockoutDate = CASE WHEN FailedPasswordAttemptCount + 1 >= @p1 THEN @p2 ELSE LastLockoutDate END " + match,
                                    (username ?? string.Empty).ToLowerInvariant(), MaxInvalidPasswordAttempts, DateTime.Now).ExecuteNonQuery();
                 return ok;
             }
