@@ -1,9 +1,14 @@
 #!/usr/bin/env bash
-# Runs the NUnit tests (PostgreSQL, the SMTP sink and the web application must be running) and
-# prints "N passed, N failed" last; exits non-zero when a test fails.
+# Builds every part, starts PostgreSQL (with a fresh database), the SMTP sink and the web
+# application, runs the NUnit tests and prints "N passed, N failed" last; exits non-zero when a
+# test fails.
 set -u
-cd "$(dirname "$0")/../006_RentetiaPortalTests/bin/Debug"
+root=$(cd "$(dirname "$0")/.." && pwd)
 export MONO_IOMAP=all
+bash "$root/scripts/stop-web.sh"
+dotnet build "$root/Rentetia.slnx" -nologo -v q || exit 1
+bash "$root/db/start-db.sh" --reset && bash "$root/scripts/start-smtp.sh" && bash "$root/scripts/start-web.sh" || exit 1
+cd "$root/006_RentetiaPortalTests/bin/Debug"
 mono Rentetia.Portal.TestRunner.exe Rentetia.Portal.Tests.exe -nologo -domain=None -xml=TestResult.xml
 python3 - <<'PY'
 import sys, xml.etree.ElementTree as ET
