@@ -43,7 +43,6 @@ namespace EFPostgres
             foreach (var p in tree.Parameters)
                 command.Parameters.Add(new NpgsqlParameter(p.Key, DbType(p.Value)));
             command.CommandText = generator.Statement(tree);
-            if (Environment.GetEnvironmentVariable("PG_SQL_TRACE") != null) Console.Error.WriteLine("SQL: " + command.CommandText);
         }
 
         private string Statement(DbCommandTree tree)

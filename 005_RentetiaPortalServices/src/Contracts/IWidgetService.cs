@@ -5,7 +5,7 @@ using System.ServiceModel.Web;
 namespace Rentetia.Portal.Services
 {
     /// <summary>
-    /// Widgets and pages of the portal, as JSON text; SelectWidget takes a JSON body for its Guid?.
+    /// Widgets and pages of the portal, as JSON text.
     /// </summary>
     [ServiceContract]
     public interface IWidgetService
@@ -20,7 +20,8 @@ namespace Rentetia.Portal.Services
             string body, string defaultState, string icon, int orderNo, string userCreated);
 
         [OperationContract]
-        [WebInvoke(Method = "POST", RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.WrappedRequest)]
+        // The id is the JSON body ("..." or null): Mono reads one body parameter, and no Guid? from a query string.
+        [WebInvoke(Method = "POST", UriTemplate = "SelectWidget?name={name}", RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json)]
         string SelectWidget(Guid? id, string name);
 
         [OperationContract]

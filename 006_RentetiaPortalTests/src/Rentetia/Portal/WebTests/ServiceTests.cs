@@ -157,6 +157,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			var widgetId = (string)Payload("/Widget.svc/CreateWidget?name=" + name + "&url=http://w.example&desc=Clock&version=1&author=jane" +
 				"&isDefault=true&body=b&defaultState=s&icon=i&orderNo=1&userCreated=jane");
 			Assert.IsTrue(Payload("/Widget.svc/LoadWidgets").Any(w => (string)w["ID"] == widgetId));
+			Assert.AreEqual(name, (string)Payload("/Widget.svc/SelectWidget?name=" + name, widgetId)["Name"]);
 
 			var title = Unique("page");
 			var pageId = (string)Payload("/Widget.svc/CreatePage?title=" + title + "&username=jane&layoutType=2")["ID"];
