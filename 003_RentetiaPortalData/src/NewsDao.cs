@@ -279,7 +279,14 @@ namespace Rentetia.Portal.Data
             // marked DoNotDelete are kept.
             cutoffParameter.Value = dt.Date;
             command.Parameters.Add(cutoffParameter);
-            command.ExecuteNonQuery();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
 
         public List<Rentetia.Portal.Core.NewsSourceSection> GetNewsSourceSection(int sourceId)

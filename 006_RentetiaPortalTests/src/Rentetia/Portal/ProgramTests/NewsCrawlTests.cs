@@ -102,5 +102,17 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.ProgramTests
 
 			Assert.AreEqual("kept,new", TestData.Sql("SELECT string_agg(Guid, ',' ORDER BY Guid) FROM NewsFeed WHERE SourceId = 20"));
 		}
+
+		[Test]
+		public void DeletingOldFeedsGivesItsConnectionBack()
+		{
+			const string connections = "SELECT count(*) FROM pg_stat_activity WHERE datname = 'portal'";
+			var before = (long)TestData.Sql(connections);
+			var dao = new NewsDao();
+			for (int i = 0; i < 30; i++)
+				dao.DeleteOldFeeds(7);
+
+			Assert.Less((long)TestData.Sql(connections) - before, 4L);
+		}
 	}
 }
