@@ -31,10 +31,7 @@ namespace Rentetia.Utility.Mail
 					hasAddress = false;
 
 					#region To, CC & BCC Addresses
-					// An empty To string still counts as an address here, unlike CC and BCC, and
-					// an empty address makes MailAddress throw outside the per-message try,
-					// aborting the whole batch.
-					if (email.To != null)
+					if (email.To != null && email.To != string.Empty)
 					{
 						hasAddress = true;
 						addresses = email.To.Split(';');

@@ -45,13 +45,15 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.ProgramTests
 		}
 
 		[Test]
-		public void EmailWithoutAnyAddressFails()
+		public void EmailWithoutAnyAddressFailsAndTheNextIsSent()
 		{
-			var id = Queue(null, null, "Nobody " + Guid.NewGuid());
+			var id = Queue(string.Empty, string.Empty, "Nobody " + Guid.NewGuid());
+			var next = Queue("ann@rentetia.example", null, "Next " + Guid.NewGuid());
 
 			MailUtility.ProcessMailQueue();
 
 			Assert.AreEqual(new object[] { "Fail", 1, "There were no To, CC or BCC addresses." }, Row(id));
+			Assert.AreEqual(new object[] { "Sent", 1, "" }, Row(next));
 		}
 	}
 }
