@@ -19,7 +19,7 @@ namespace Rentetia.Portal.Services
         [WebGet(ResponseFormat = WebMessageFormat.Json)]
         string GetNewsSection();
 
-        // One-way: Mono's WCF fails writing an empty reply, and the server dies on the next fault.
+        // One-way: Mono's WCF fails writing an empty reply.
         [OperationContract(IsOneWay = true)]
         [WebGet(ResponseFormat = WebMessageFormat.Json)]
         void HitUpdate(string id);

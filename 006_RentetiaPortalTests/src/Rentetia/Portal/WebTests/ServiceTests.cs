@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
 using System.Web.Security;
 using Newtonsoft.Json.Linq;
 using NUnit.Framework;
@@ -60,6 +62,18 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			Assert.IsFalse((bool)response["IsSuccess"]);
 			StringAssert.StartsWith("There has been an error in the application.", (string)response["FriendlyErrorMessage"]);
 			Assert.AreEqual("", (string)response["ErrorMessage"]);
+		}
+
+		[Test]
+		public void UnreadableRequestGetsBadRequestAndTheServiceGoesOn()
+		{
+			using (var response = _web.Send("/News.svc/GetNewsHeadlines?sourceId=1&type=bogus&sortBy=weight"))
+			using (var reader = new StreamReader(response.GetResponseStream()))
+			{
+				Assert.AreEqual(HttpStatusCode.BadRequest, response.StatusCode);
+				StringAssert.Contains("bogus", reader.ReadToEnd());
+			}
+			Assert.IsNotEmpty(Payload("/News.svc/GetNewsSources").ToList());
 		}
 
 		[Test]
