@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
 using System.Web.Security;
@@ -57,7 +58,10 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 		[Test]
 		public void MemberWithoutAvatarGetsThePlaceholder()
 		{
-			Assert.AreEqual(new Size(30, 30), Image("/images/PersonFemale.png?width=30&userid=" + NewMember("M")).Size);
+			// Only the database branch answers JPEG, whatever the extension of the path.
+			var placeholder = Image("/images/PersonFemale.png?width=30&userid=" + NewMember("M"));
+			Assert.AreEqual(new Size(30, 30), placeholder.Size);
+			Assert.AreEqual(ImageFormat.Jpeg, placeholder.RawFormat);
 		}
 
 		[Test]
