@@ -69,7 +69,6 @@ namespace Rentetia.Portal.Data
             }
             else
             {
-                user.aspnet_UserPersonalInfo.DateCreated = DateTime.Now;
                 user.aspnet_UserPersonalInfo.DateUpdated = DateTime.Now;
                 user.aspnet_UserPersonalInfo.Firstname = firstName;
                 user.aspnet_UserPersonalInfo.Lastname = lastName;

@@ -88,7 +88,6 @@ namespace Rentetia.Portal.Data.SqlServer
             }
             else
             {
-                user.aspnet_UserPersonalInfo.DateCreated = DateTime.Now;
                 user.aspnet_UserPersonalInfo.DateUpdated = DateTime.Now;
                 user.aspnet_UserPersonalInfo.Firstname = firstName;
                 user.aspnet_UserPersonalInfo.Lastname = lastName;

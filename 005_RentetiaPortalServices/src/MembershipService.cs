@@ -114,6 +114,7 @@ namespace Rentetia.Portal.Services
                 SetCache();
 
                 var userGuid = new Guid(userGuidAsString);
+                CheckSignedInAs(userGuid);
                 var user = Provider.GetUser(userGuid, true);
                 var details = _securityDao.GetPersonalInfo(user == null ? Guid.Empty : new Guid(user.ProviderUserKey.ToString()));
                 var emailPref = _securityDao.GetEmailPref(user == null ? Guid.Empty : new Guid(user.ProviderUserKey.ToString()));
@@ -176,11 +177,16 @@ namespace Rentetia.Portal.Services
                 SetCache();
 
                 var userGuidFinal = new Guid(userGuid);
+                CheckSignedInAs(userGuidFinal);
 
                 layout = layout.Substring(layout.IndexOf("/images", StringComparison.CurrentCultureIgnoreCase), layout.Length - layout.IndexOf("/images", StringComparison.CurrentCultureIgnoreCase));
 
                 // Mono runs WCF operations without an HttpContext, which HostingEnvironment.MapPath needs.
-                layout = System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, layout.TrimStart('/'));
+                var imagesFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, "images")) + System.IO.Path.DirectorySeparatorChar;
+                layout = System.IO.Path.GetFullPath(System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, layout.TrimStart('/')));
+                // Only a picture of the images folder can become an avatar.
+                if (!layout.StartsWith(imagesFolder, StringComparison.OrdinalIgnoreCase))
+                    throw new ArgumentException("Invalid layout.");
 
                 var layoutImage = System.IO.File.ReadAllBytes(layout);
 
@@ -194,6 +200,17 @@ namespace Rentetia.Portal.Services
             }
 
             return JsonConvert.SerializeObject(response);
+        }
+
+        /// <summary>
+        /// Throws unless the request is signed in as the member with this id.
+        /// </summary>
+        private void CheckSignedInAs(Guid userId)
+        {
+            var userName = SignedInUserName();
+            var member = userName == null ? null : Provider.GetUser(userName, false);
+            if (member == null || new Guid(member.ProviderUserKey.ToString()) != userId)
+                throw new UnauthorizedAccessException("Only the signed-in member may read or change these details.");
         }
 
         private string CreateEmail(string firstName, string lastName, string username, string activationGuid, string userId, string password)
@@ -241,7 +258,7 @@ namespace Rentetia.Portal.Services
 
                 if (createStatus != MembershipCreateStatus.Success)
                 {
-                    hashtableResponse.Add(new { Message = list[createStatus] });
+                    hashtableResponse.Add(new { Message = list[createStatus] ?? createStatus.ToString() });
                     response.Payload = hashtableResponse;
                     response.IsSuccess = false;
                 }
@@ -302,6 +319,7 @@ namespace Rentetia.Portal.Services
             try
             {
                 SetCache();
+                CheckSignedInAs(new Guid(user.basicInfo.Id));
 
                 _securityDao.CreatePersonalInfo(
                     new Guid(user.basicInfo.Id),

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Web;
+using System.Web.Security;
 using Rentetia.Portal.Core.DataInterfaces;
 using Rentetia.Portal.Data;
 
@@ -27,6 +28,12 @@ namespace Rentetia.Portal.Services.Handlers
                 userGuid = userGuid == null ? "temp" : userGuid;
 
                 var extension = Path.GetExtension(context.Request.Files[0].FileName.ToString()).ToLower();
+                // Only pictures are taken, as the avatar handler serves them.
+                if (Array.IndexOf(new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, extension) < 0)
+                    throw new ArgumentException("Invalid file type.");
+                // A member's own avatar only: another member's id is refused.
+                if (userGuid != "temp" && userGuid != string.Empty && !IsSignedInAs(context, userGuid))
+                    throw new UnauthorizedAccessException("Only the signed-in member may change this avatar.");
                 var uploadRoot = context.Server.MapPath("../upload");
                 var tempFolder = uploadRoot + @"\" + userGuid;
                 if (!IsInsideFolder(uploadRoot, tempFolder))
@@ -84,6 +91,14 @@ namespace Rentetia.Portal.Services.Handlers
             var root = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             var full = Path.GetFullPath(path);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static bool IsSignedInAs(HttpContext context, string userGuid)
+        {
+            if (context.User == null || !context.User.Identity.IsAuthenticated)
+                return false;
+            var member = Membership.GetUser(context.User.Identity.Name);
+            return member != null && new Guid(member.ProviderUserKey.ToString()) == new Guid(userGuid);
         }
 
         void SaveImageToDB(string userGuid, byte[] avatar)

@@ -69,17 +69,25 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 		{
 			var id = NewMember("F");
 			var picture = File.ReadAllBytes("../../images/Jane.jpg");
-			var boundary = "----portal" + Guid.NewGuid().ToString("N");
-			var body = new MemoryStream();
-			var head = Encoding.ASCII.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"me.jpg\"\r\n" +
-				"Content-Type: image/jpeg\r\n\r\n");
-			body.Write(head, 0, head.Length);
-			body.Write(picture, 0, picture.Length);
-			var tail = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
-			body.Write(tail, 0, tail.Length);
+			Func<string, string> upload = fileName =>
+			{
+				var boundary = "----portal" + Guid.NewGuid().ToString("N");
+				var body = new MemoryStream();
+				var head = Encoding.ASCII.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + fileName + "\"\r\n" +
+					"Content-Type: image/jpeg\r\n\r\n");
+				body.Write(head, 0, head.Length);
+				body.Write(picture, 0, picture.Length);
+				var tail = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
+				body.Write(tail, 0, tail.Length);
+				using (var response = _web.Send("/Handlers/Upload.axd?UserGuid=" + id, "POST", "multipart/form-data; boundary=" + boundary, body.ToArray()))
+					return new StreamReader(response.GetResponseStream()).ReadToEnd();
+			};
 
-			using (var response = _web.Send("/Handlers/Upload.axd?UserGuid=" + id, "POST", "multipart/form-data; boundary=" + boundary, body.ToArray()))
-				Assert.AreEqual("OK", new StreamReader(response.GetResponseStream()).ReadToEnd());
+			// Only the member, signed in, may change the avatar, and only with a picture.
+			StringAssert.Contains("Only the signed-in member", upload("me.jpg"));
+			_web.LogOn(Membership.GetUser(id).UserName, "pic-secret");
+			StringAssert.Contains("Invalid file type.", upload("me.aspx"));
+			Assert.AreEqual("OK", upload("me.jpg"));
 			Assert.AreEqual(picture, TestData.Sql("SELECT Avatar FROM aspnet_UserPersonalInfo WHERE UserId = @p0", id));
 		}
 	}

@@ -118,6 +118,10 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			Assert.AreEqual("Duplicate user name was provided.", (string)duplicate["Payload"][0]["Message"]);
 
 			var id = Membership.GetUser(name).ProviderUserKey.ToString();
+			// Details are the signed-in member's own.
+			Assert.IsFalse((bool)_web.Call("/Membership.svc/GetUserDetails?userGuidAsString=" + id)["IsSuccess"]);
+			TestData.Sql("UPDATE aspnet_Membership SET IsApproved = true WHERE UserId = @p0", new Guid(id));
+			_web.LogOn(name, "reg-secret");
 			var details = Payload("/Membership.svc/GetUserDetails?userGuidAsString=" + id);
 			Assert.AreEqual(name, (string)details["MembershipInfo"]["Username"]);
 			Assert.AreEqual("Ister", (string)details["PersonalInfo"]["Lastname"]);
@@ -125,16 +129,26 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			Assert.IsTrue((bool)details["MailPref"]["Advertising"]);
 			StringAssert.Contains("Your user name is " + name, (string)TestData.Sql("SELECT Body FROM system_Email WHERE \"to\" = @p0", name + "@rentetia.example"));
 
+			TestData.Sql("UPDATE aspnet_UserPersonalInfo SET DateCreated = '2020-01-02' WHERE UserId = @p0", new Guid(id));
 			Payload("/Membership.svc/SaveUserDetails", new
 			{
 				user = new { basicInfo = new { Id = id, Firstname = "Reg", Lastname = "Changed" }, personalInfo = user.personalInfo, mailSettings = user.mailSettings }
 			});
-			Assert.AreEqual("Changed", (string)Payload("/Membership.svc/GetUserDetails?userGuidAsString=" + id)["PersonalInfo"]["Lastname"]);
+			details = Payload("/Membership.svc/GetUserDetails?userGuidAsString=" + id);
+			Assert.AreEqual("Changed", (string)details["PersonalInfo"]["Lastname"]);
+			StringAssert.StartsWith("02 Jan 2020", (string)details["PersonalInfo"]["DateCreated"]);
+			var jane = Membership.GetUser("jane").ProviderUserKey.ToString();
+			Assert.IsFalse((bool)_web.Call("/Membership.svc/SaveUserDetails", new
+			{
+				user = new { basicInfo = new { Id = jane, Firstname = "Not", Lastname = "Jane" }, personalInfo = user.personalInfo, mailSettings = user.mailSettings }
+			})["IsSuccess"]);
 
 			Assert.AreEqual("Your password has been sent to your email address!", (string)Payload("/Membership.svc/SendPasswordViaEmail?emailAddress=" + name + "@rentetia.example"));
 			StringAssert.Contains("Your password is: reg-secret", (string)TestData.Sql("SELECT Body FROM system_Email WHERE \"to\" = @p0 AND Subject LIKE '%Password Retrieval'", name + "@rentetia.example"));
 
 			Payload("/Membership.svc/SaveAvatarFromLayout?userGuid=" + id + "&layout=http://portal.example/images/PersonMale.png");
+			// Only a picture of the images folder.
+			Assert.IsFalse((bool)_web.Call("/Membership.svc/SaveAvatarFromLayout?userGuid=" + id + "&layout=http://portal.example/images/../Web.config")["IsSuccess"]);
 			Assert.AreEqual(System.IO.File.ReadAllBytes("../../../007_RentetiaPortalWebViewsAccount/images/PersonMale.png"),
 				TestData.Sql("SELECT Avatar FROM aspnet_UserPersonalInfo WHERE UserId = @p0", new Guid(id)));
 		}
