@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Web.Mvc;
 using System.Web.UI;
 using Rentetia.Portal.Core.DataInterfaces;
@@ -26,7 +27,10 @@ namespace Rentetia.Portal.Controllers
 
         public string GetConfigValue(string name)
         {
-            return _utility.GetConfig(Constants.APPLICATION, name);
+            // Only the settings of the "Application" group are public; the SMTP account and the
+            // rest stay on the server.
+            var config = _utility.GetConfigBySection(Constants.APPLICATION, "Application").FirstOrDefault(c => c.Name == name);
+            return config == null ? string.Empty : config.Value;
         }
 
     }

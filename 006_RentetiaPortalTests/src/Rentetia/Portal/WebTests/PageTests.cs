@@ -25,6 +25,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 		public void GetConfigValueReturnsTheStoredValue()
 		{
 			Assert.AreEqual("Rentetia Portal", new WebClientHelper().Text("/Utility/GetConfigValue?name=ApplicationName"));
+			Assert.AreEqual("", new WebClientHelper().Text("/Utility/GetConfigValue?name=SmtpServer"));
 		}
 
 		[Test]
