@@ -78,8 +78,8 @@ namespace Rentetia.Portal.Services.Handlers
                 context.Response.End();
             }
 
-            //Without a size, the file is loaded normally
-            else if (Width <= 0 && Height <= 0 && UserId != string.Empty)
+            //Without a size or a user id, the file is loaded normally
+            else if (Width <= 0 && Height <= 0 && UserId == string.Empty)
             {
                 context.Response.Clear();
                 context.Response.ContentType = getContentType(context.Request.PhysicalPath);
@@ -128,31 +128,35 @@ namespace Rentetia.Portal.Services.Handlers
                 mem = new MemoryStream(personalinfo.Avatar);
             }
 
-            Bitmap img = new Bitmap(mem);
-            double Height = img.Height;
-            double Width = img.Width;
-            double ratio = 1;
-            if (width > 0)
+            using (Bitmap img = new Bitmap(mem))
             {
-                ratio = width / Width;
-            }
-            else if (height > 0)
-            {
-                ratio = height / Height;
-            }
+                double Height = img.Height;
+                double Width = img.Width;
+                double ratio = 1;
+                if (width > 0)
+                {
+                    ratio = width / Width;
+                }
+                else if (height > 0)
+                {
+                    ratio = height / Height;
+                }
 
-            //This object keeps the resized image in memory
-            mem = new MemoryStream();
-            //Here we actually resize our image
-            Bitmap resizedImg = new Bitmap((int)(Width * ratio), (int)(Height * ratio));
-            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(resizedImg);
-            g.Clear(System.Drawing.Color.White);
-            g.DrawImage(img, new Rectangle(0, 0, (int)(ratio * Width), (int)(ratio * Height)),
-                new Rectangle(0, 0, (int)Width, (int)Height), System.Drawing.GraphicsUnit.Pixel);
+                //This object keeps the resized image in memory
+                mem = new MemoryStream();
+                //Here we actually resize our image
+                using (Bitmap resizedImg = new Bitmap((int)(Width * ratio), (int)(Height * ratio)))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(resizedImg))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    g.DrawImage(img, new Rectangle(0, 0, (int)(ratio * Width), (int)(ratio * Height)),
+                        new Rectangle(0, 0, (int)Width, (int)Height), System.Drawing.GraphicsUnit.Pixel);
 
-            //save the newly resized image to memory and return it as a byte array
-            resizedImg.Save(mem, ImageFormat.Jpeg);
-            return mem.ToArray();
+                    //save the newly resized image to memory and return it as a byte array
+                    resizedImg.Save(mem, ImageFormat.Jpeg);
+                    return mem.ToArray();
+                }
+            }
         }
 
         private byte[] getResizedImage(string path, int width, int height)

@@ -53,6 +53,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 				new SecurityDao().SaveAvatar(id, png.ToArray());
 			}
 			Assert.AreEqual(new Size(20, 10), Image("/images/PersonMale.png?width=20&userid=" + id).Size);
+			Assert.AreEqual(new Size(40, 20), Image("/images/PersonMale.png?userid=" + id).Size);
 		}
 
 		[Test]
