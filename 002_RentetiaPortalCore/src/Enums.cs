@@ -14,8 +14,11 @@ namespace Rentetia.Portal.Core
     [DataContract]
     public enum HeadlinesType
     {
+        [EnumMember]
         todaysHeadlines = 0,
+        [EnumMember]
         topIn24Hours = 1,
+        [EnumMember]
         topInWeek = 2
     }
 
@@ -35,7 +38,9 @@ namespace Rentetia.Portal.Core
         /// <summary>
         /// weight is 0, so an unset sortBy means sort by weight.
         /// </summary>
+        [EnumMember]
         dateUpdated = 1,
+        [EnumMember]
         weight = 0
     }
 

@@ -44,12 +44,14 @@ namespace Rentetia.Portal.Core
             set
             {
                 // Changing is reported before the field is written and Changed after it, so change
-                // tracking can record the original key. RoleId is the entity key, so set it before
-                // the object is attached, because the object context rejects key changes on
-                // tracked entities.
-                this.ReportPropertyChanging("RoleId");
-                this._RoleId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
-                this.ReportPropertyChanged("RoleId");
+                // tracking can record the original key. RoleId is the entity key: the object
+                // context rejects key changes on tracked entities, so the same value is no change.
+                if (this._RoleId != value)
+                {
+                    this.ReportPropertyChanging("RoleId");
+                    this._RoleId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("RoleId");
+                }
             }
         }
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Entity.Design.EntityClassGenerator", "4.0.0.0")]
