@@ -69,12 +69,14 @@ namespace Rentetia.Portal.Data {
 		public object GetTransactionsByDateJSON(string accountId, DateTime startDate, DateTime endDate) {
 			RenewContext();
 
+			var financeId = new Guid(accountId);
+
 			// Both date bounds are inclusive, so a transaction stamped exactly at endDate is
 			// included.
 			var transactions =
 				from t in
 					(from t in Context.FinanceTransaction
-					 where t.FinanceAccount.ID == new Guid(accountId)
+					 where t.FinanceAccount.ID == financeId
 						&& t.DateCreated >= startDate && t.DateCreated <= endDate
 					 orderby t.DateCreated descending
 					 select t)

@@ -107,7 +107,7 @@ namespace Rentetia.Portal.Services
     {
         protected override ServiceHost CreateServiceHost(Type serviceType, Uri[] baseAddresses)
         {
-            return new CustomHost(serviceType, baseAddresses[1]);
+            return new CustomHost(serviceType, baseAddresses[0]);
         }
     }
 
