@@ -77,12 +77,12 @@ CREATE TABLE ui_WidgetInstance (Id uuid PRIMARY KEY, WidgetId uuid NOT NULL REFE
     Expanded boolean NOT NULL, Title text, State text, VersionNo integer NOT NULL, UserCreated text,
     UserUpdated text, DateCreated timestamp NOT NULL, DateUpdated timestamp);
 
--- The feeds of a source (and of a section when given) between the dates whose caption or text is
--- LIKE search.
+-- The feeds of a source and of a section, each when given, between the dates whose caption or text
+-- is LIKE search.
 CREATE FUNCTION NewsFeedMatches(sectionId integer, sourceId integer, search text, startDate timestamp, endDate timestamp)
 RETURNS SETOF NewsFeed LANGUAGE sql STABLE AS $$
     SELECT f.* FROM NewsFeed f
-    WHERE f.SourceId = $2
+    WHERE ($2 IS NULL OR f.SourceId = $2)
       AND ($1 IS NULL OR EXISTS (SELECT 1 FROM NewsFeedSection s WHERE s.NewsId = f.Id AND s.SectionId = $1))
       AND (coalesce(f.Caption, '') ILIKE coalesce($3, '%') OR coalesce(f.FullText, '') ILIKE coalesce($3, '%'))
       AND ($4 IS NULL OR f.DateUpdated >= $4) AND ($5 IS NULL OR f.DateUpdated <= $5)

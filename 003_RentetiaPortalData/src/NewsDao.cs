@@ -112,9 +112,9 @@ namespace Rentetia.Portal.Data
             // ToList runs the procedure to completion, so the output parameter holds its value
             // before it is read further down.
             List<NewsFeed> result = Context.SearchNewsFeed(sectionId, sourceId, pageSize, search, currentPage, startDate, endDate, (int)sortBy, totalRecordsParameter).ToList();
-            // First throws when no source has this id, which includes a null sourceId even though
-            // the procedure accepts one.
-            string sourceName = Context.NewsSource.First(s => s.Id == sourceId).Name;
+            // A null sourceId, which the procedure accepts, or an unknown one leaves the name null.
+            NewsSource source = Context.NewsSource.FirstOrDefault(s => s.Id == sourceId);
+            string sourceName = source == null ? null : source.Name;
 
             // Read only after the procedure's results are consumed, since output values are set
             // once the reader has finished.

@@ -106,7 +106,7 @@ namespace Rentetia.Portal.Services
                         }
 
                         headlines.Add(_newsDao.SearchNewsFeeds(request.section, newsSource,
-                                                               100, request.searchValue, 1, DateTime.Parse(request.startDate +" 00:01 AM"), DateTime.Parse(request.endDate +" 11:59 PM"),
+                                                               100, request.searchValue, 1, DateTime.Parse(request.startDate), DateTime.Parse(request.endDate).AddDays(1).AddTicks(-1),
                                                                request.sortBy, out totalRecords));
                     }
                 }
@@ -140,22 +140,22 @@ namespace Rentetia.Portal.Services
                 {
                     case HeadlinesType.todaysHeadlines:   
                         startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-1).Year, DateTime.Now.ToUniversalTime().AddDays(-1).Month, DateTime.Now.ToUniversalTime().AddDays(-1).Day, 23, 59, 59);
-                        endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59).ToUniversalTime();
+                        endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59);
                         break;
 
                     case HeadlinesType.topIn24Hours:
-                        startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-1).Year, DateTime.Now.ToUniversalTime().AddDays(-1).Month, DateTime.Now.ToUniversalTime().AddDays(-1).Day, 23, 59, 59);
-                        endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59).ToUniversalTime();
+                        startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-2).Year, DateTime.Now.ToUniversalTime().AddDays(-2).Month, DateTime.Now.ToUniversalTime().AddDays(-2).Day, 23, 59, 59);
+                        endDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-1).Year, DateTime.Now.ToUniversalTime().AddDays(-1).Month, DateTime.Now.ToUniversalTime().AddDays(-1).Day, 23, 59, 59);
                         break;
 
                     case HeadlinesType.topInWeek:
-                        startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays((int)DateTime.Now.ToUniversalTime().DayOfWeek * -2).Year, DateTime.Now.ToUniversalTime().AddDays((int)DateTime.Now.ToUniversalTime().DayOfWeek * -2).Month, DateTime.Now.ToUniversalTime().AddDays((int)DateTime.Now.ToUniversalTime().DayOfWeek * -2).Day, 23, 59, 59);
+                        startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-7).Year, DateTime.Now.ToUniversalTime().AddDays(-7).Month, DateTime.Now.ToUniversalTime().AddDays(-7).Day, 23, 59, 59);
                         endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59);
                         break;
 
                     default:    //Default to today's news
                         startDate = new DateTime(DateTime.Now.ToUniversalTime().AddDays(-1).Year, DateTime.Now.ToUniversalTime().AddDays(-1).Month, DateTime.Now.ToUniversalTime().AddDays(-1).Day, 23, 59, 59);
-                        endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59).ToUniversalTime();
+                        endDate = new DateTime(DateTime.Now.ToUniversalTime().Year, DateTime.Now.ToUniversalTime().Month, DateTime.Now.ToUniversalTime().Day, 23, 59, 59);
                         break;
                 }
                 

@@ -31,6 +31,8 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.DataTests
 			// Nothing is asserted, so this passes whenever the search call returns without
 			// throwing.
 			var resultSet = _dao.SearchNewsFeeds(null, 1, 10, null, 1, dateFrom, dateTo, NewsSortBy.weight, out pageCount);
+			// Without a source filter, as the procedure allows.
+			_dao.SearchNewsFeeds(null, null, 10, null, 1, dateFrom, dateTo, NewsSortBy.weight, out pageCount);
 
 		}
 

@@ -159,8 +159,10 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			TestData.Sql("INSERT INTO NewsSource VALUES (10, 'Headlines source') ON CONFLICT DO NOTHING;" +
 				"INSERT INTO NewsSection VALUES (10, 'Local', 10) ON CONFLICT DO NOTHING; DELETE FROM NewsFeed WHERE SourceId = 10;" +
 				"INSERT INTO NewsFeed (SourceId, Guid, Caption, FullText, Uri, Weighting, DateCreated, DateUpdated) VALUES " +
-				"(10, 'h1', 'Heavy story', 'about rain', 'http://news.example/h1', 9, @p0, @p0), (10, 'h2', 'Fresh story', 'about sun', 'http://news.example/h2', 1, @p1, @p1);" +
-				"INSERT INTO NewsFeedSection SELECT Id, 10 FROM NewsFeed WHERE SourceId = 10", DateTime.UtcNow.Date.AddMinutes(2), DateTime.UtcNow.Date.AddMinutes(3));
+				"(10, 'h1', 'Heavy story', 'about rain', 'http://news.example/h1', 9, @p0, @p0), (10, 'h2', 'Fresh story', 'about sun', 'http://news.example/h2', 1, @p1, @p1)," +
+				"(10, 'h3', 'Yesterday story', 'about fog', 'http://news.example/h3', 1, @p2, @p2), (10, 'h4', 'Week story', 'about snow', 'http://news.example/h4', 1, @p3, @p3);" +
+				"INSERT INTO NewsFeedSection SELECT Id, 10 FROM NewsFeed WHERE SourceId = 10", DateTime.UtcNow.Date.AddMinutes(2), DateTime.UtcNow.Date.AddMinutes(3),
+				DateTime.UtcNow.Date.AddHours(-12), DateTime.UtcNow.Date.AddDays(-6).AddHours(12));
 
 			Assert.AreEqual("Headlines source", (string)Payload("/News.svc/GetNewsSources").Single(s => (int)s["Id"] == 10)["Name"]);
 			Assert.IsTrue(Payload("/News.svc/GetNewsSection").Any(s => (string)s["Name"] == "Local"));
@@ -168,6 +170,10 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 				Payload("/News.svc/GetNewsHeadlines?sourceId=10&type=todaysHeadlines&sortBy=weight").Select(f => (string)f["Caption"]).ToArray());
 			CollectionAssert.AreEqual(new[] { "Fresh story", "Heavy story" },
 				Payload("/News.svc/GetNewsHeadlines?sourceId=10&type=todaysHeadlines&sortBy=dateUpdated").Select(f => (string)f["Caption"]).ToArray());
+			CollectionAssert.AreEqual(new[] { "Yesterday story" },
+				Payload("/News.svc/GetNewsHeadlines?sourceId=10&type=topIn24Hours&sortBy=dateUpdated").Select(f => (string)f["Caption"]).ToArray());
+			CollectionAssert.AreEqual(new[] { "Fresh story", "Heavy story", "Yesterday story", "Week story" },
+				Payload("/News.svc/GetNewsHeadlines?sourceId=10&type=topInWeek&sortBy=dateUpdated").Select(f => (string)f["Caption"]).ToArray());
 
 			var today = DateTime.UtcNow.ToString("MM/dd/yyyy");
 			var found = Payload("/News.svc/SearchNewsHeadlines", new { request = new { startDate = today, endDate = today, sortBy = 0, section = 10, newsSources = new[] { 10 }, searchValue = "RAIN" } });
