@@ -49,8 +49,9 @@ namespace Rentetia.Portal.Data
                                                                 r.aspnet_Applications.ApplicationId == new Guid(applicationId));
 
             // An existing role is updated only when it is found under the given application;
-            // otherwise a new role is created, reusing the supplied id when one was given, so an
-            // id from another application yields an insert with that same id.
+            // otherwise a new role is created, reusing the supplied id when one other than
+            // Guid.Empty was given, so an id from another application yields an insert with that
+            // same id.
             if (role == null || roleId.Equals(Guid.Empty) || !roleId.HasValue)
             {
                 role = new aspnet_Roles();
@@ -58,10 +59,9 @@ namespace Rentetia.Portal.Data
                 // If no application matches, the role is added with a null application;
                 // applicationId must parse as a Guid or the Guid constructor throws.
                 role.aspnet_Applications = Context.aspnet_Applications.FirstOrDefault(a => a.ApplicationId == new Guid(applicationId));
-                // The lookup above ran only when roleId had a value, so a new role keeps the
-                // caller's id (including Guid.Empty) and gets a fresh Guid only when none was
-                // supplied.
-                role.RoleId = roleId.HasValue ? roleId.Value : Guid.NewGuid();
+                // A new role keeps the caller's id, and gets a fresh Guid when none or Guid.Empty
+                // was supplied.
+                role.RoleId = roleId.HasValue && roleId.Value != Guid.Empty ? roleId.Value : Guid.NewGuid();
                 role.RoleName = roleName;
                 // LoweredRoleName is kept in step with RoleName on both create and rename; it uses
                 // the current culture's ToLower.

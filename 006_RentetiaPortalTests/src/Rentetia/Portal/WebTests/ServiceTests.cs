@@ -35,6 +35,9 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			Payload("/Administration.svc/SaveRole?roleId=&roleName=" + roleName + "&description=Test");
 			var roleId = (string)Payload("/Administration.svc/GetRoles").Single(r => (string)r["RoleName"] == roleName)["RoleId"];
 			Payload("/Administration.svc/SaveRole?roleId=" + roleId + "&roleName=" + roleName + "x&description=Renamed");
+			// The empty id, like none, makes a new role each time.
+			Payload("/Administration.svc/SaveRole?roleId=" + Guid.Empty + "&roleName=" + roleName + "a&description=Test");
+			Payload("/Administration.svc/SaveRole?roleId=" + Guid.Empty + "&roleName=" + roleName + "b&description=Test");
 			Assert.AreEqual("Renamed", (string)Payload("/Administration.svc/GetRoles").Single(r => (string)r["RoleId"] == roleId)["Description"]);
 
 			var userName = Unique("member");
