@@ -363,7 +363,9 @@ namespace Rentetia.Portal.Data
         public ui_Page SelectPage(string title, string username)
         {
             RenewContext();
-            Guid? userId = Context.aspnet_Users.FirstOrDefault(u => u.UserName == username).UserId;
+            var user = Context.aspnet_Users.FirstOrDefault(u => u.UserName == username);
+            if (user == null) return null;
+            Guid? userId = user.UserId;
             var page = from p in Context.ui_Page.Include("ui_Layout")
                        where ((p.Title == title) && (p.UserId == userId))
                        select p;
@@ -402,6 +404,7 @@ namespace Rentetia.Portal.Data
                 p.Title = title;
                 p.UserId = userId;
                 p.VersionNo = version;
+                p.LayoutType = layoutType;
                 p.UserCreated = userCreated;
                 p.DateCreated = DateTime.Now;
                 Context.AddToui_Page(p);
@@ -432,8 +435,11 @@ namespace Rentetia.Portal.Data
                         IsolationLevel = IsolationLevel.ReadUncommitted
                     }))
             {
-                userId = Context.aspnet_Users.FirstOrDefault(
-                    u => u.UserName == username).UserId;
+                var user = Context.aspnet_Users.FirstOrDefault(
+                    u => u.UserName == username);
+                if (user == null)
+                    throw new ArgumentException(string.Format("User: {0} not found.", username));
+                userId = user.UserId;
             }
 
             RenewContext();
@@ -442,6 +448,7 @@ namespace Rentetia.Portal.Data
             p.Title = title;
             p.UserId = userId;
             p.VersionNo = version;
+            p.LayoutType = layoutType;
             p.UserCreated = userCreated;
             p.DateCreated = DateTime.Now;
             Context.AddToui_Page(p);
@@ -455,7 +462,7 @@ namespace Rentetia.Portal.Data
         /// <param name="page">Page that we want to update.</param>
         public void UpdatePage(ui_Page page)
         {
-            UpdatePage(page.ID, page.Title, page.UserId, page.VersionNo, 1, page.UserUpdated);
+            UpdatePage(page.ID, page.Title, page.UserId, page.VersionNo, page.LayoutType, page.UserUpdated);
         }
 
         /// <summary>
@@ -478,6 +485,7 @@ namespace Rentetia.Portal.Data
             p.Title = title;
             p.UserId = userId;
             p.VersionNo = version;
+            p.LayoutType = layoutType;
             p.UserUpdated = userUpdated;
             p.DateUpdated = DateTime.Now;
             Context.SaveChanges();
@@ -499,6 +507,7 @@ namespace Rentetia.Portal.Data
                 throw new ArgumentException(string.Format("Page id: {0} not found.", id));
             }
             p.Title = title;
+            p.LayoutType = layoutId;
             p.UserUpdated = username;
             p.DateUpdated = DateTime.Now;
             Context.SaveChanges();

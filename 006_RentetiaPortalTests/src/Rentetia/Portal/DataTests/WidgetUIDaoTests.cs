@@ -136,6 +136,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.DataTests
 			{
 				
 				id = _dao.CreatePage(page);
+				Assert.IsNull(_dao.SelectPage(page.Title, "nobody"));
 			}
 			finally
 			{

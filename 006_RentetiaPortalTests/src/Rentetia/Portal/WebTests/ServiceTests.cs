@@ -199,7 +199,9 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			var title = Unique("page");
 			var pageId = (string)Payload("/Widget.svc/CreatePage?title=" + title + "&username=jane&layoutType=2")["ID"];
 			Assert.AreEqual(pageId, (string)Payload("/Widget.svc/SelectPage?title=" + title + "&username=jane")["ID"]);
+			Assert.AreEqual(2, TestData.Sql("SELECT LayoutType FROM ui_Page WHERE ID = @p0", new Guid(pageId)));
 			Payload("/Widget.svc/EditPage?pageId=" + pageId + "&title=" + title + "x&username=jane&layoutId=1");
+			Assert.AreEqual(1, TestData.Sql("SELECT LayoutType FROM ui_Page WHERE ID = @p0", new Guid(pageId)));
 			Assert.AreEqual(title + "x", (string)Payload("/Widget.svc/SelectPages?username=jane").Single(p => (string)p["ID"] == pageId)["Title"]);
 
 			TestData.Sql("INSERT INTO ui_WidgetInstance VALUES (gen_random_uuid(), @p0, @p1, 1, 1, true, 'Mine', 's', 1, 'jane', NULL, now(), NULL)", new Guid(widgetId), new Guid(pageId));
