@@ -34,7 +34,7 @@ namespace Rentetia.Utility.Mail
 					if (email.To != null && email.To != string.Empty)
 					{
 						hasAddress = true;
-						addresses = email.To.Split(';');
+						addresses = email.To.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 						foreach (string address in addresses)
 						{
 							message.To.Add(new MailAddress(address));
@@ -43,7 +43,7 @@ namespace Rentetia.Utility.Mail
 					if (email.CC != null && email.CC != string.Empty)
 					{
 						hasAddress = true;
-						addresses = email.CC.Split(';');
+						addresses = email.CC.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 						foreach (string address in addresses)
 						{
 							message.CC.Add(new MailAddress(address));
@@ -52,7 +52,7 @@ namespace Rentetia.Utility.Mail
 					if (email.BCC != null && email.BCC != string.Empty)
 					{
 						hasAddress = true;
-						addresses = email.BCC.Split(';');
+						addresses = email.BCC.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 						foreach (string address in addresses)
 						{
 							message.Bcc.Add(new MailAddress(address));
@@ -74,21 +74,23 @@ namespace Rentetia.Utility.Mail
 						{
 							// Settings are read again for every message, so configuration changes
 							// take effect without a restart.
-							SmtpClient client = new SmtpClient();
-							client.Host = _utility.GetConfig(Constants.APPLICATION, "SmtpServer");
-							client.Credentials = new NetworkCredential(_utility.GetConfig(Constants.APPLICATION, "SmtpUser"), _utility.GetConfig(Constants.APPLICATION, "SmtpPassword"));
+							using (SmtpClient client = new SmtpClient())
+							{
+								client.Host = _utility.GetConfig(Constants.APPLICATION, "SmtpServer");
+								client.Credentials = new NetworkCredential(_utility.GetConfig(Constants.APPLICATION, "SmtpUser"), _utility.GetConfig(Constants.APPLICATION, "SmtpPassword"));
 
-							int port = 25;
-							// TryParse sets port to 0 when the setting is missing or not numeric,
-							// so the default of 25 does not survive a failed parse.
-							int.TryParse(_utility.GetConfig(Constants.APPLICATION, "SmtpPort"), out port);
-							client.Port = port;
+								int port;
+								// A missing or non-numeric setting keeps the default of 25.
+								if (!int.TryParse(_utility.GetConfig(Constants.APPLICATION, "SmtpPort"), out port))
+									port = 25;
+								client.Port = port;
 
-							bool useSSL = false;
-							bool.TryParse(_utility.GetConfig(Constants.APPLICATION, "SmtpUseSSL"), out useSSL);
-							client.EnableSsl = useSSL;
+								bool useSSL = false;
+								bool.TryParse(_utility.GetConfig(Constants.APPLICATION, "SmtpUseSSL"), out useSSL);
+								client.EnableSsl = useSSL;
 
-							client.Send(message);
+								client.Send(message);
+							}
 							_utility.UpdateEmailStatus(email.ID, EmailStatus.Sent, string.Empty);
 						}
 						catch (SmtpException smtpException)
@@ -118,6 +120,7 @@ namespace Rentetia.Utility.Mail
 					{
 						_utility.UpdateEmailStatus(email.ID, EmailStatus.Fail, "There were no To, CC or BCC addresses.");
 					}
+					message.Dispose();
 				}
 			}
 			catch (SqlException)

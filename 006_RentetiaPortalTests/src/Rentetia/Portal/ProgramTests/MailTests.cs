@@ -49,11 +49,13 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.ProgramTests
 		{
 			var id = Queue(string.Empty, string.Empty, "Nobody " + Guid.NewGuid());
 			var next = Queue("ann@rentetia.example", null, "Next " + Guid.NewGuid());
+			var trailing = Queue("ben@rentetia.example;", null, "Trailing " + Guid.NewGuid());
 
 			MailUtility.ProcessMailQueue();
 
 			Assert.AreEqual(new object[] { "Fail", 1, "There were no To, CC or BCC addresses." }, Row(id));
 			Assert.AreEqual(new object[] { "Sent", 1, "" }, Row(next));
+			Assert.AreEqual(new object[] { "Sent", 1, "" }, Row(trailing));
 		}
 	}
 }
