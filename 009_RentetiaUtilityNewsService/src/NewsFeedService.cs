@@ -18,6 +18,7 @@ namespace Rentetia.Utility.NewsService
         /// </summary>
         private int _waitInterval = 1800000;
         private RSSHelper _rssHelper = null;
+        private Thread _workerThread = null;
         #endregion
 
         #region Construction
@@ -48,6 +49,7 @@ namespace Rentetia.Utility.NewsService
 
         public void Start()
         {
+            _workerThread = Thread.CurrentThread;
             try
             {
                 Log.LogEvent(EventLogEntryType.Information, 
@@ -87,6 +89,9 @@ namespace Rentetia.Utility.NewsService
                     #endregion
                 }
             }
+            catch (ThreadInterruptedException)
+            {
+            }
             catch (ThreadAbortException)
             {
             }
@@ -101,9 +106,9 @@ namespace Rentetia.Utility.NewsService
         {
             Log.LogEvent(EventLogEntryType.Information, String.Format("Stopping service for sourceId: {0}", _sourceId));
             _continueLoop = false;
-            // Interrupts the thread that calls Stop, which only wakes the sleeping loop if Stop is
-            // called on that same thread.
-            Thread.CurrentThread.Interrupt();
+            // Wakes the loop's own thread from its sleep; the host calls Stop on another thread.
+            if (_workerThread != null)
+                _workerThread.Interrupt();
         }
         #endregion
     }

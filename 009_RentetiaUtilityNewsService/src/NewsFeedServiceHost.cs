@@ -80,9 +80,10 @@ namespace Rentetia.Utility.NewsService
             {
                 IService instance = null;
 
-                // A missing TimerInterval setting converts to 0, while a non-numeric one throws
-                // and is logged below, so no worker starts.
-                Int32 timerInterval = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["TimerInterval"]);
+                // A missing TimerInterval setting keeps each worker's 30 minute default, while a
+                // non-numeric one throws and is logged below, so no worker starts.
+                string interval = System.Configuration.ConfigurationManager.AppSettings["TimerInterval"];
+                Int32? timerInterval = interval == null ? (Int32?)null : Convert.ToInt32(interval);
 
                 List<NewsSource> sources = _dao.GetNewsSources();
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using Rentetia.Portal.Core;
 using Rentetia.Portal.Core.DataInterfaces;
 using Rentetia.Portal.Data;
@@ -29,9 +30,8 @@ namespace Rentetia.Utility.NewsService
             
             try
             {
-                // A missing setting converts to 0 and is not caught; only text that does not parse
-                // falls back to 7 days.
-                daysToKeep = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["DaysToKeep"]);
+                // A missing setting or text that does not parse falls back to 7 days.
+                daysToKeep = int.Parse(System.Configuration.ConfigurationManager.AppSettings["DaysToKeep"]);
             }
             catch
             {
@@ -54,6 +54,9 @@ namespace Rentetia.Utility.NewsService
                         // Attempt to retrieve existing feed, since a feed can now be 
                         // a part of many sections. We should update it if we find an
                         // existing one.
+                        // An item with neither a guid nor a link cannot be told apart, and is skipped.
+                        if (item.Guid == null && item.WebUris.Count == 0)
+                            continue;
                         guidStr = (item.Guid != null) ? item.Guid.Id : item.WebUris[0].Uri;
 
                         // Items are looked up per source, so the same item appearing in several
@@ -76,8 +79,8 @@ namespace Rentetia.Utility.NewsService
                             feed.FullText = item.ContentOrSummary;
                             feed.Guid = guidStr;
 
-                            // Just use the first URL. There should not be more than 1 anyway.
-                            feed.Uri = item.WebUris[0].Uri;
+                            // Just use the first URL, if any. There should not be more than 1 anyway.
+                            feed.Uri = item.WebUris.Count > 0 ? item.WebUris[0].Uri : null;
 
                             if (item.Updated.HasValue)
                             {
@@ -122,9 +125,10 @@ namespace Rentetia.Utility.NewsService
                 }
                 catch (Exception ex)
                 {
-                    // A failure in any section stops the crawl for the remaining sections and
-                    // skips the clean-up.
-                    throw ex;
+                    // A failing section is logged whole, and the remaining sections and the
+                    // clean-up still run.
+                    Log.LogEvent(EventLogEntryType.Error,
+                        String.Format("Error occurred for source id: {0}, section id: {1}{2}{3}", sourceId, nss.SectionId, System.Environment.NewLine, ex.ToString()));
                 }
             }
 

@@ -65,6 +65,17 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.ProgramTests
 		}
 
 		[Test]
+		public void SectionThatCannotBeReadLeavesTheOthers()
+		{
+			// No rss.xml: that section fails.
+			Atom("Atom one", DateTime.UtcNow.AddHours(-2));
+
+			new RSSHelper().CrawlFeeds(Source);
+
+			Assert.AreEqual("21", Sections("urn:a1"));
+		}
+
+		[Test]
 		public void ItemWhoseDateMovedIsUpdated()
 		{
 			Rss("r1");
