@@ -44,7 +44,7 @@ namespace Rentetia.Portal.Controllers
             ViewData["Title"] = UtilityDao.Instance.GetConfig(Constants.APPLICATION, "ApplicationName") +
                                 " - Administration";
 
-            ViewData["Message"] = "Welcome to !" + UtilityDao.Instance.GetConfig(Constants.APPLICATION, "ApplicationName");
+            ViewData["Message"] = "Welcome to " + UtilityDao.Instance.GetConfig(Constants.APPLICATION, "ApplicationName") + "!";
 
             return View();
         }

@@ -31,18 +31,18 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.CoreTests
 		{
 			//get test user
 			var user = Provider.GetUser("jane", true);
-			// A missing user reads the all-empty Guid here, but the save below dereferences user
-			// directly.
+			Assert.IsNotNull(user, "The membership store has no user named jane.");
 			var personalInfo = _securityDao.GetPersonalInfo(user == null ? new System.Guid() : new System.Guid(user.ProviderUserKey.ToString()));
 
 			//load avatar in byte array
-			var objBmp = new System.Drawing.Bitmap(System.IO.Path.Combine("..", "..", "images", "Jane.jpg"));
-			
-			// The bitmap is re-encoded as JPEG, so the stored bytes are the re-encoded image, not
-			// the file's own bytes.
-			var oStream = new System.IO.MemoryStream();
-			objBmp.Save(oStream, System.Drawing.Imaging.ImageFormat.Jpeg);
-			personalInfo.Avatar = oStream.ToArray();
+			using (var objBmp = new System.Drawing.Bitmap(System.IO.Path.Combine("..", "..", "images", "Jane.jpg")))
+			{
+				// The bitmap is re-encoded as JPEG, so the stored bytes are the re-encoded image, not
+				// the file's own bytes.
+				var oStream = new System.IO.MemoryStream();
+				objBmp.Save(oStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+				personalInfo.Avatar = oStream.ToArray();
+			}
 			_securityDao.SaveAvatar(new System.Guid(user.ProviderUserKey.ToString()), personalInfo.Avatar);
 		}
 	}
