@@ -1,5 +1,5 @@
 -- The portal database on PostgreSQL: the tables of the PORTAL_Entities model
--- (002_RentetiaPortalCore/Model), the membership table of the sign-in stand-in, the
+-- (Rentetia.Portal.Core/Model), the membership table of the sign-in stand-in, the
 -- SearchNewsFeed function and the rows the code reads by fixed key.
 -- Names are unquoted, so PostgreSQL folds them to lower case, as the given SQL expects.
 

@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Starts the web application on http://127.0.0.1:$WEB_PORT (settings.env): PostgreSQL (when not
-# running yet), fastcgi-mono-server4 on the app root 007_RentetiaPortalWebViewsAccount, and nginx
+# running yet), fastcgi-mono-server4 on the app root Rentetia.Portal.Web, and nginx
 # in front of it. Logs and the nginx config go to $WEB_RUN (default /tmp/rentetia-web).
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 . "$root/settings.env"
-app=$root/007_RentetiaPortalWebViewsAccount
+app=$root/Rentetia.Portal.Web
 run=${WEB_RUN:-/tmp/rentetia-web}
 mkdir -p "$run"
 bash "$root/db/start-db.sh" >/dev/null

@@ -8,7 +8,7 @@ export MONO_IOMAP=all
 bash "$root/scripts/stop-web.sh"
 dotnet build "$root/Rentetia.slnx" -nologo -v q || exit 1
 bash "$root/db/start-db.sh" --reset && bash "$root/scripts/start-smtp.sh" && bash "$root/scripts/start-web.sh" || exit 1
-cd "$root/006_RentetiaPortalTests/bin/Debug"
+cd "$root/Rentetia.Portal.Tests/bin/Debug"
 mono Rentetia.Portal.TestRunner.exe Rentetia.Portal.Tests.exe -nologo -domain=None -xml=TestResult.xml
 python3 - <<'PY'
 import sys, xml.etree.ElementTree as ET

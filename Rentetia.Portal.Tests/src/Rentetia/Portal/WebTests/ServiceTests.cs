@@ -152,7 +152,7 @@ namespace Rentetia.Portal.Tests.Rentetia.Portal.WebTests
 			Payload("/Membership.svc/SaveAvatarFromLayout?userGuid=" + id + "&layout=http://portal.example/images/PersonMale.png");
 			// Only a picture of the images folder.
 			Assert.IsFalse((bool)_web.Call("/Membership.svc/SaveAvatarFromLayout?userGuid=" + id + "&layout=http://portal.example/images/../Web.config")["IsSuccess"]);
-			Assert.AreEqual(System.IO.File.ReadAllBytes("../../../007_RentetiaPortalWebViewsAccount/images/PersonMale.png"),
+			Assert.AreEqual(System.IO.File.ReadAllBytes("../../../Rentetia.Portal.Web/images/PersonMale.png"),
 				TestData.Sql("SELECT Avatar FROM aspnet_UserPersonalInfo WHERE UserId = @p0", new Guid(id)));
 		}
 
