@@ -70,16 +70,13 @@ namespace Rentetia.Portal.Data
             }
         }
 
-        /// <summary>
-        /// The parameter is matched against the section id, not a source id.
-        /// </summary>
-        public NewsSection GetNewsSection(int sourceId)
+        public NewsSection GetNewsSection(int sectionId)
         {
             using (var tranScope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions { IsolationLevel = IsolationLevel.ReadUncommitted }))
             {
                 RenewContext();
                 return Context.NewsSection
-                            .FirstOrDefault(s => s.Id == sourceId); 
+                            .FirstOrDefault(s => s.Id == sectionId); 
             }
         }
 
@@ -122,7 +119,7 @@ namespace Rentetia.Portal.Data
 
             // Every row carries the same sourceId and sourceName, taken from the method arguments
             // rather than from each feed.
-            dynamic selectResult = result.Select(f => new
+            return result.Select(f => new
                                                           {
                                                               f.Id,
                                                               f.Caption,
@@ -133,8 +130,6 @@ namespace Rentetia.Portal.Data
                                                               sourceId,
                                                               sourceName
                                                           });
-
-            return selectResult;
         }
 
         public void HitUpdate(int id)
@@ -261,9 +256,8 @@ namespace Rentetia.Portal.Data
             dt = dt.AddDays(daysToKeep * -1);
             dt = dt.ToUniversalTime();
 
-            string sqlString = sql;
             // Both deletes run as one batch, parted by a semicolon, sharing the single cutoff parameter.
-            sqlString += String.Format(";{0}DELETE FROM NewsFeed WHERE DateUpdated < @cutoff AND DoNotDelete = 0", 
+            sql += String.Format(";{0}DELETE FROM NewsFeed WHERE DateUpdated < @cutoff AND DoNotDelete = 0", 
                 Environment.NewLine);
 
             this.RenewContext();
@@ -271,7 +265,7 @@ namespace Rentetia.Portal.Data
             DbConnection connection = ((System.Data.Entity.Core.EntityClient.EntityConnection)Context.Connection).StoreConnection;
             if (connection.State != ConnectionState.Open) connection.Open();
             DbCommand command = connection.CreateCommand();
-            command.CommandText = sqlString;
+            command.CommandText = sql;
             command.CommandType = CommandType.Text;
             DbParameter cutoffParameter = command.CreateParameter();
             cutoffParameter.ParameterName = "cutoff";

@@ -16,8 +16,7 @@ namespace Rentetia.Portal.Data
         public aspnet_UserEmailPreference GetEmailPref(Guid userid)
         {
             RenewContext();
-            var user = Context.aspnet_UserEmailPreference.FirstOrDefault(p => p.UserId == userid);
-            return ( user );
+            return Context.aspnet_UserEmailPreference.FirstOrDefault(p => p.UserId == userid);
         }
 
         /// <summary>
@@ -26,8 +25,8 @@ namespace Rentetia.Portal.Data
         public aspnet_UserPersonalInfo GetPersonalInfo(Guid userid)
         {
             RenewContext();
-            var user = from q in Context.aspnet_UserPersonalInfo where q.UserId == userid select q;
-            return ( user.FirstOrDefault() );
+            var personalInfo = from q in Context.aspnet_UserPersonalInfo where q.UserId == userid select q;
+            return personalInfo.FirstOrDefault();
         }
 
         public void SaveAvatar(Guid userId, byte[] avatar)

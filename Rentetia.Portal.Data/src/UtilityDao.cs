@@ -111,14 +111,13 @@ namespace Rentetia.Portal.Data
 			RenewContext();
 			// message must not be null. A 3500-character message keeps its first 3000 characters.
 			if (message.Length > 3000) message = message.Substring(0, 3000);
-			var context = Context;
 			// emailID must exist; a missing row leaves email null and the next line throws.
-			var email = context.system_Email.FirstOrDefault(e => e.ID == emailID);
+			var email = Context.system_Email.FirstOrDefault(e => e.ID == emailID);
 			email.system_EmailStatus = GetEmailStatus(status);
 			email.ErrorMessage = message;
 			// Every status update counts as one send attempt, whatever the outcome.
 			email.AttemptNo += 1;
-			context.SaveChanges();
+			Context.SaveChanges();
 		}
 		private system_EmailStatus GetEmailStatus(EmailStatus status)
 		{

@@ -52,17 +52,13 @@ namespace Rentetia.Portal.Data
 
         public List<ui_WidgetInstance> SelectWidgets(Guid pageId)
         {
-            List<ui_WidgetInstance> widgets;
-
             RenewContext();
 
             // returns only widgets associated with the page
-            widgets = (from wi in Context.ui_WidgetInstance.Include("ui_Widget")
-                       where wi.ui_Page.ID == pageId
-                       orderby wi.OrderNo
-                       select wi).ToList();
-
-            return widgets;
+            return (from wi in Context.ui_WidgetInstance.Include("ui_Widget")
+                    where wi.ui_Page.ID == pageId
+                    orderby wi.OrderNo
+                    select wi).ToList();
         }
 
         /// <summary>

@@ -21,10 +21,7 @@ namespace Rentetia.Portal.Core.DataInterfaces
         object GetNewsSourcesJSON();
         NewsSource GetNewsSource(int sourceId);
         object GetNewsSectionJSON();
-        /// <summary>
-        /// The parameter is named sourceId although the method returns a section.
-        /// </summary>
-        NewsSection GetNewsSection(int sourceId);
+        NewsSection GetNewsSection(int sectionId);
         List<NewsSourceSection> GetNewsSourceSection(int sourceId);
         void HitUpdate(int id);
     }
