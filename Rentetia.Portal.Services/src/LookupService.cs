@@ -36,11 +36,7 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
 
                 response.IsSuccess = true;
-
-                var countries = this._lookupDao.GetCountries();
-
-                response.Payload = countries;
-                response.IsSuccess = true;
+                response.Payload = this._lookupDao.GetCountries();
             }
             catch (Exception ex)
             {
@@ -59,11 +55,7 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
 
                 response.IsSuccess = true;
-
-                var states = this._lookupDao.GetStates(countryId);
-
-                response.Payload = states;
-                response.IsSuccess = true;
+                response.Payload = this._lookupDao.GetStates(countryId);
             }
             catch (Exception ex)
             {
@@ -82,11 +74,7 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
 
                 response.IsSuccess = true;
-
-                var users = this._lookupDao.GetUsers();
-
-                response.Payload = users;
-                response.IsSuccess = true;
+                response.Payload = this._lookupDao.GetUsers();
             }
             catch (Exception ex)
             {

@@ -231,17 +231,17 @@ namespace Rentetia.Portal.Services
 
             try
             {
-                var hashtableResponse = new ArrayList();
+                var messages = new ArrayList();
 
 
                 SetCache();
 
-                var list = new Hashtable();
-                list.Add(MembershipCreateStatus.DuplicateEmail, "Duplicate email address was provided.");
-                list.Add(MembershipCreateStatus.DuplicateUserName, "Duplicate user name was provided.");
-                list.Add(MembershipCreateStatus.InvalidEmail, "Invalid email address was provided.");
-                list.Add(MembershipCreateStatus.InvalidPassword, "Invalid password was provided.");
-                list.Add(MembershipCreateStatus.InvalidUserName, "Invalid username was provded.");
+                var createStatusMessages = new Hashtable();
+                createStatusMessages.Add(MembershipCreateStatus.DuplicateEmail, "Duplicate email address was provided.");
+                createStatusMessages.Add(MembershipCreateStatus.DuplicateUserName, "Duplicate user name was provided.");
+                createStatusMessages.Add(MembershipCreateStatus.InvalidEmail, "Invalid email address was provided.");
+                createStatusMessages.Add(MembershipCreateStatus.InvalidPassword, "Invalid password was provided.");
+                createStatusMessages.Add(MembershipCreateStatus.InvalidUserName, "Invalid username was provded.");
 
                 var activationGuid = Guid.NewGuid().ToString();
 
@@ -258,8 +258,8 @@ namespace Rentetia.Portal.Services
 
                 if (createStatus != MembershipCreateStatus.Success)
                 {
-                    hashtableResponse.Add(new { Message = list[createStatus] ?? createStatus.ToString() });
-                    response.Payload = hashtableResponse;
+                    messages.Add(new { Message = createStatusMessages[createStatus] ?? createStatus.ToString() });
+                    response.Payload = messages;
                     response.IsSuccess = false;
                 }
                 else

@@ -75,8 +75,7 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
                 var widget = _widgetDao.SelectWidget(id, name);
                 response.IsSuccess = true;
-                var j = new { widget.ID, widget.Name, widget.OrderNo, widget.IsDefault, widget.Icon, widget.Author, widget.Body, widget.DateCreated, widget.DateUpdated, widget.DefaultState, widget.Description, widget.Timestamp, widget.Url, widget.UserCreated, widget.UserUpdated, widget.VersionNo };
-                response.Payload = j;
+                response.Payload = new { widget.ID, widget.Name, widget.OrderNo, widget.IsDefault, widget.Icon, widget.Author, widget.Body, widget.DateCreated, widget.DateUpdated, widget.DefaultState, widget.Description, widget.Timestamp, widget.Url, widget.UserCreated, widget.UserUpdated, widget.VersionNo };
             }
             catch (Exception ex)
             {
@@ -96,16 +95,16 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
                 var pages = _widgetDao.SelectPages(username);
                 response.IsSuccess = true;
-                ArrayList j = new ArrayList();
+                ArrayList pageList = new ArrayList();
                 if (pages != null) 
                 {
                     foreach (var page in pages)
                     {
-                        j.Add(new { page.ID, page.DateCreated, page.DateUpdated, Description = string.Empty, page.Title, page.UserCreated, page.UserId, page.UserUpdated, page.VersionNo, Banner = string.Empty });    
+                        pageList.Add(new { page.ID, page.DateCreated, page.DateUpdated, Description = string.Empty, page.Title, page.UserCreated, page.UserId, page.UserUpdated, page.VersionNo, Banner = string.Empty });    
                     }
                 }
                 
-                response.Payload = j;
+                response.Payload = pageList;
             }
             catch (Exception ex)
             {
@@ -125,15 +124,13 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
                 var widgetinstances = _widgetDao.SelectWidgets(new Guid(pageId));
                 response.IsSuccess = true;
-                ArrayList j = new ArrayList();
+                ArrayList instanceList = new ArrayList();
                 foreach (var wi in widgetinstances)
                 {
-                    var k = new { wi.Id, wi.ColumnNo, wi.DateCreated, wi.DateUpdated,wi.Expanded, wi.OrderNo, wi.State,wi.Title,wi.UserCreated,wi.UserUpdated,wi.VersionNo, 
-                    ui_Widget = new { wi.ui_Widget.ID, wi.ui_Widget.Author, wi.ui_Widget.Body,wi.ui_Widget.DateCreated,wi.ui_Widget.DateUpdated,wi.ui_Widget.DefaultState,wi.ui_Widget.Description,wi.ui_Widget.Name,wi.ui_Widget.Url,wi.ui_Widget.UserCreated,wi.ui_Widget.UserUpdated,wi.ui_Widget.VersionNo}};
-
-                    j.Add(k);
+                    instanceList.Add(new { wi.Id, wi.ColumnNo, wi.DateCreated, wi.DateUpdated,wi.Expanded, wi.OrderNo, wi.State,wi.Title,wi.UserCreated,wi.UserUpdated,wi.VersionNo, 
+                    ui_Widget = new { wi.ui_Widget.ID, wi.ui_Widget.Author, wi.ui_Widget.Body,wi.ui_Widget.DateCreated,wi.ui_Widget.DateUpdated,wi.ui_Widget.DefaultState,wi.ui_Widget.Description,wi.ui_Widget.Name,wi.ui_Widget.Url,wi.ui_Widget.UserCreated,wi.ui_Widget.UserUpdated,wi.ui_Widget.VersionNo}});
                 }
-                response.Payload = j;
+                response.Payload = instanceList;
                 
             }
             catch (Exception ex)
@@ -155,8 +152,7 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
                 var page = _widgetDao.SelectPage(title, username);
                 response.IsSuccess = true;
-                var j = new { page.ID, page.DateCreated, page.DateUpdated, Banner = string.Empty,page.Title,page.UserCreated, page.UserId,page.UserUpdated, page.VersionNo };
-                response.Payload = j;
+                response.Payload = new { page.ID, page.DateCreated, page.DateUpdated, Banner = string.Empty,page.Title,page.UserCreated, page.UserId,page.UserUpdated, page.VersionNo };
 
             }
             catch (Exception ex)
@@ -178,8 +174,7 @@ namespace Rentetia.Portal.Services
                 WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
                 var page = _widgetDao.CreatePage(title, username,1, layoutType, username);
                 response.IsSuccess = true;
-                var j = new { page.ID, page.DateCreated, page.DateUpdated, page.Title, page.Timestamp, Banner = string.Empty, page.UserCreated, page.UserId, page.UserUpdated, page.VersionNo };
-                response.Payload = j;
+                response.Payload = new { page.ID, page.DateCreated, page.DateUpdated, page.Title, page.Timestamp, Banner = string.Empty, page.UserCreated, page.UserId, page.UserUpdated, page.VersionNo };
 
             }
             catch (Exception ex)

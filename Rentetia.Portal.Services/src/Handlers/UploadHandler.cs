@@ -27,7 +27,7 @@ namespace Rentetia.Portal.Services.Handlers
                 var userGuid = context.Request.Params["UserGuid"];
                 userGuid = userGuid == null ? "temp" : userGuid;
 
-                var extension = Path.GetExtension(context.Request.Files[0].FileName.ToString()).ToLower();
+                var extension = Path.GetExtension(context.Request.Files[0].FileName).ToLower();
                 // Only pictures are taken, as the avatar handler serves them.
                 if (Array.IndexOf(new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, extension) < 0)
                     throw new ArgumentException("Invalid file type.");
