@@ -23,8 +23,8 @@ namespace Rentetia.Utility.NewsService
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private List<Thread> threadArray = new List<Thread>();
-        private List<IService> instanceArray = new List<IService>();
+        private List<Thread> threads = new List<Thread>();
+        private List<IService> instances = new List<IService>();
 
         public NewsFeedServiceHost()
         {
@@ -98,7 +98,7 @@ namespace Rentetia.Utility.NewsService
                 {
                     instance = new NewsFeedService(source.Id, timerInterval);
                     instance.Initialize(null);
-                    instanceArray.Add(instance);
+                    instances.Add(instance);
 
                     ThreadStart start = new ThreadStart(instance.Start);
 
@@ -108,7 +108,7 @@ namespace Rentetia.Utility.NewsService
 
                     // The underlying thread is kept so OnStop can abort it if Stop does not end it
                     // in time.
-                    threadArray.Add(thread.BaseThread);
+                    threads.Add(thread.BaseThread);
                 }
             }
             catch (Exception ex)
@@ -120,14 +120,13 @@ namespace Rentetia.Utility.NewsService
 
         protected override void OnStop()
         {
-            foreach (var instance in instanceArray)
+            foreach (var instance in instances)
             {
                 try
                 {
-                    IService serviceInstance = (IService)instance;
-                    if (serviceInstance != null)
+                    if (instance != null)
                     {
-                        OnStopDelegate stop = new OnStopDelegate(serviceInstance.Stop);
+                        OnStopDelegate stop = new OnStopDelegate(instance.Stop);
                         // Stop runs asynchronously so one slow worker does not hold up the others.
                         // All workers share the single wait below.
                         stop.BeginInvoke(null, null);
@@ -144,11 +143,10 @@ namespace Rentetia.Utility.NewsService
 
             Thread.Sleep(5000);
 
-            foreach (var t in threadArray)
+            foreach (var thread in threads)
             {
                 try
                 {
-                    Thread thread = (Thread)t;
                     if (thread != null)
                     {
                         // Only threads still running after the wait are aborted. A failed abort is

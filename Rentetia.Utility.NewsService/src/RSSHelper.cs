@@ -20,11 +20,8 @@ namespace Rentetia.Utility.NewsService
         {
             int daysToKeep = 7;
             INewsDao ndao = new NewsDao();
-            IUtilityDao util = UtilityDao.Instance;
             NewsFeed feed = null;
             NewsSection section = null;
-            List<NewsFeed> existingFeeds = null;
-            string primaryUrl = string.Empty;
             string guidStr = string.Empty;
             bool isNew = false;
             

@@ -14,12 +14,12 @@ namespace Rentetia.Utility.NewsService
             serviceDelegate = start;
             runAs = xml;
             // The thread is created here but only runs once Start is called.
-            newT = new Thread(WrappingMethod);
+            thread = new Thread(WrappingMethod);
         }
 
         public void Start()
         {
-            this.newT.Start();
+            this.thread.Start();
         }
 
         private void WrappingMethod()
@@ -31,14 +31,14 @@ namespace Rentetia.Utility.NewsService
         #region Properties
         public Thread BaseThread
         {
-            get { return this.newT; }
+            get { return this.thread; }
         }
         #endregion
 
         #region Fields
         private ThreadStart serviceDelegate;
         private XmlNode runAs;
-        private Thread newT;
+        private Thread thread;
         #endregion
     }
 }
