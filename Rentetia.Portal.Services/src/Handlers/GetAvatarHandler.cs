@@ -130,27 +130,27 @@ namespace Rentetia.Portal.Services.Handlers
 
             using (Bitmap img = new Bitmap(mem))
             {
-                double Height = img.Height;
-                double Width = img.Width;
+                double imageHeight = img.Height;
+                double imageWidth = img.Width;
                 double ratio = 1;
                 if (width > 0)
                 {
-                    ratio = width / Width;
+                    ratio = width / imageWidth;
                 }
                 else if (height > 0)
                 {
-                    ratio = height / Height;
+                    ratio = height / imageHeight;
                 }
 
                 //This object keeps the resized image in memory
                 mem = new MemoryStream();
                 //Here we actually resize our image
-                using (Bitmap resizedImg = new Bitmap((int)(Width * ratio), (int)(Height * ratio)))
+                using (Bitmap resizedImg = new Bitmap((int)(imageWidth * ratio), (int)(imageHeight * ratio)))
                 using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(resizedImg))
                 {
                     g.Clear(System.Drawing.Color.White);
-                    g.DrawImage(img, new Rectangle(0, 0, (int)(ratio * Width), (int)(ratio * Height)),
-                        new Rectangle(0, 0, (int)Width, (int)Height), System.Drawing.GraphicsUnit.Pixel);
+                    g.DrawImage(img, new Rectangle(0, 0, (int)(ratio * imageWidth), (int)(ratio * imageHeight)),
+                        new Rectangle(0, 0, (int)imageWidth, (int)imageHeight), System.Drawing.GraphicsUnit.Pixel);
 
                     //save the newly resized image to memory and return it as a byte array
                     resizedImg.Save(mem, ImageFormat.Jpeg);
@@ -164,28 +164,28 @@ namespace Rentetia.Portal.Services.Handlers
             //Get a bitmap representation of the requested image
             using (Bitmap img = new Bitmap(path))
             {
-                double Height = img.Height;
-                double Width = img.Width;
+                double imageHeight = img.Height;
+                double imageWidth = img.Width;
                 double ratio = 1;
                 if (width > 0)
                 {
-                    ratio = width / Width;
+                    ratio = width / imageWidth;
                 }
                 else if (height > 0)
                 {
-                    ratio = height / Height;
+                    ratio = height / imageHeight;
                 }
 
                 //This object keeps the resized image in memory
                 using (MemoryStream mem = new MemoryStream())
                 {
                     //Here we actually resize our image
-                    using (Bitmap resizedImg = new Bitmap((int)(Width * ratio), (int)(Height * ratio)))
+                    using (Bitmap resizedImg = new Bitmap((int)(imageWidth * ratio), (int)(imageHeight * ratio)))
                     using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(resizedImg))
                     {
                         g.Clear(System.Drawing.Color.White);
-                        g.DrawImage(img, new Rectangle(0, 0, (int)(ratio * Width), (int)(ratio * Height)),
-                            new Rectangle(0, 0, (int)Width, (int)Height), System.Drawing.GraphicsUnit.Pixel);
+                        g.DrawImage(img, new Rectangle(0, 0, (int)(ratio * imageWidth), (int)(ratio * imageHeight)),
+                            new Rectangle(0, 0, (int)imageWidth, (int)imageHeight), System.Drawing.GraphicsUnit.Pixel);
 
                         //save the newly resized image to memory and return it as a byte array
                         resizedImg.Save(mem, getImageFormat(path));

@@ -105,8 +105,7 @@ namespace Rentetia.Portal.Services.Handlers
         {
             if (userGuid != "temp" && userGuid != string.Empty)
             {
-                var userGuidFinal = new Guid(userGuid);
-                _securityDao.SaveAvatar(userGuidFinal, avatar);
+                _securityDao.SaveAvatar(new Guid(userGuid), avatar);
             }
         }
 
