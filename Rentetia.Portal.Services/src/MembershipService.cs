@@ -182,10 +182,9 @@ namespace Rentetia.Portal.Services
                 layout = layout.Substring(layout.IndexOf("/images", StringComparison.CurrentCultureIgnoreCase), layout.Length - layout.IndexOf("/images", StringComparison.CurrentCultureIgnoreCase));
 
                 // Mono runs WCF operations without an HttpContext, which HostingEnvironment.MapPath needs.
-                var imagesFolder = System.IO.Path.GetFullPath(System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, "images")) + System.IO.Path.DirectorySeparatorChar;
-                layout = System.IO.Path.GetFullPath(System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, layout.TrimStart('/')));
+                layout = System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, layout.TrimStart('/'));
                 // Only a picture of the images folder can become an avatar.
-                if (!layout.StartsWith(imagesFolder, StringComparison.OrdinalIgnoreCase))
+                if (!Handlers.UploadHandler.IsInsideFolder(System.IO.Path.Combine(HostingEnvironment.ApplicationPhysicalPath, "images"), layout))
                     throw new ArgumentException("Invalid layout.");
 
                 var layoutImage = System.IO.File.ReadAllBytes(layout);

@@ -86,7 +86,7 @@ namespace Rentetia.Portal.Services.Handlers
             get { return false; }
         }
 
-        private static bool IsInsideFolder(string baseFolder, string path)
+        internal static bool IsInsideFolder(string baseFolder, string path)
         {
             var root = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             var full = Path.GetFullPath(path);
